@@ -215,3 +215,30 @@ public enum eRANDOMGAME_STATE
     attack_end,
     result,
 }
+
+/// <summary>
+/// String-table indices named in code. LEAVE_ASK is the quit question.
+/// </summary>
+public enum eSTRING_TABLE
+{
+    LEAVE_ASK = 1011,
+}
+
+/// <summary>
+/// Item indices of the resources the building plots give; compared with and passed as ints.
+/// </summary>
+public static class eRESOURCE_ITEM
+{
+    public const int RESOURCE_ITEM_WOOD = 1000;
+    public const int RESOURCE_ITEM_STONE = 1001;
+}
+
+/// <summary>
+/// Building plot levels, compared with BuilderData.level.
+/// </summary>
+public static class eBUILDER_LEVEL
+{
+    public const int Lvl1 = 1;
+    public const int Lvl2 = 2;
+    public const int Lvl3 = 3;
+}

@@ -138,9 +138,9 @@ public class InvenData
 
     public long GetSellCost()
     {
-        // STG items are priced by grade alone, ignoring count; other items sell at unit price
+        // Equipment is priced by grade alone, ignoring count; other items sell at unit price
         // times count.
-        if (getItemRecord.type == eINVEN_TYPE.STG)
+        if (getItemRecord.type == eITEM_TYPE.equip)
         {
             return Define.GetStgSellCost(getItemRecord, grade);
         }

@@ -57,10 +57,10 @@ public class UIBuilderObject : MonoBehaviour {
     void OnClick_Click()
     {
         bool open = true;
-        // A plot that is typed but still building (state none) opens the house popup rather than
+        // A plot that is typed but still building (state start) opens the house popup rather than
         // the build popup.
         if( eBUILDER_TYPE.none != builderData.type &&
-            eBUILDER_STATE.none == builderData.state )
+            eBUILDER_STATE.start == builderData.state )
         {
             UIBuilderDlg.Instance.housePopup.Open( this, transform.position );
         }
@@ -139,7 +139,7 @@ public class UIBuilderObject : MonoBehaviour {
                 completeTime.Close();
             }else if(
                     ( eBUILDER_TYPE.house != builderData.type &&
-                      eBUILDER_STATE.none != builderData.state ) 
+                      eBUILDER_STATE.start != builderData.state ) 
                 )
             {
                 completeTime.Close();
@@ -150,7 +150,7 @@ public class UIBuilderObject : MonoBehaviour {
             // The timer shows while any plot is building, and while a finished house keeps
             // earning.
             if (( eBUILDER_TYPE.none != builderData.type &&
-                 eBUILDER_STATE.none == builderData.state ) ||
+                 eBUILDER_STATE.start == builderData.state ) ||
                 ( 
                     eBUILDER_TYPE.house == builderData.type &&
                     eBUILDER_STATE.complete == builderData.state ) )

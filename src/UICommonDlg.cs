@@ -23,10 +23,12 @@ public class UICommonDlg : MonoBehaviour
 
     void OnClickGold()
 	{
+		UIInappDlg.OpenDlg(UIInappDlg.eSTATE.GOLD);
 	}
 	
 	void OnClickCash()
 	{
+		UIInappDlg.OpenDlg(UIInappDlg.eSTATE.CASH);
     }
 	
 	void OnClickLevel()

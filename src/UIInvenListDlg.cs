@@ -36,7 +36,7 @@ public class UIInvenListDlg : UIList
 
                 var record = item.getItemRecord;
 
-                if ((int)eITEM_TYPE.EQUIP != (int)record.type ||
+                if ((int)eITEM_TYPE.equip != (int)record.type ||
                      (int)_equip != record.subType)
                     continue;
 
@@ -77,6 +77,7 @@ public class UIInvenListDlg : UIList
             Create(tempRecords);
 
         Reset();
+        if (isGroup) ResetListItemData_Lock();
     }
 
     public virtual void Create(InvenData _data)

@@ -67,7 +67,16 @@ public class UIInvenSlotGroup : UIListItem
     //======================//
     private void OnBuySlot()
     {
+        XcSingleton<GameInfoMgr>.Instance.gameData.AddCash(-needLockCost);
+        XcSingleton<GameInfoMgr>.Instance.invenData.SetInvenSlotCount(XcSingleton<GameInfoMgr>.Instance.invenData.getInvenSlotCount + 1);
+        XcSingleton<GameInfoMgr>.Instance.Save();
 
+        // The row sits under the list's attach point; the list refreshes every row's lock.
+        Transform t = transform;
+        while (null != t && null == t.GetComponent<UIInvenListDlg>())
+            t = t.parent;
+        if (null != t)
+            t.GetComponent<UIInvenListDlg>().ResetListItemData_Lock();
     }
     //======================//
 

@@ -61,7 +61,7 @@ public class UIMsgBoxMgr : XcSingleton< UIMsgBoxMgr >
 	/// Returns null when AttachUI, the prefab or its UIMsgBox component is missing; a prefab
 	/// without the component is destroyed.
 	/// </summary>
-	public UIMsgBox OpenMsgBox(UIMsgBox.eBTN_TYPE eBtnType, string strTitle, string strText, UnityAction _onOk, UnityAction _onCancel)
+	public UIMsgBox OpenMsgBox(UIMsgBox.eBTN_TYPE eBtnType, string strTitle, string strText, UnityAction _onOk = null, UnityAction _onCancel = null)
 	{
         GameObject attachUI = GameObject.FindWithTag("AttachUI");
 

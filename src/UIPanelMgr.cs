@@ -60,8 +60,8 @@ public class UIPanelMgr : MonoSingletonBase<UIPanelMgr>
         ResUtil.SetAttach(goIns.transform, this.transform);
         _damage.SetEntity(_entity);
         
-        // Player damage is green, misses are cyan, and every other type is red.
-        if(eDAMAGE_TYPE.player == _type)
+        // Heals are green, misses are cyan, and every other type is red.
+        if(eDAMAGE_TYPE.hp_heal == _type)
         {
             _damage.SetText(_damagestr, Color.green);
         }

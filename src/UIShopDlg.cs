@@ -151,7 +151,7 @@ public class UIShopDlg : MonoBehaviour {
 		
 		if(null != textSellCost) textSellCost.text = MathUtil.GetlongGoldString(m_selectSlot.invenData.GetSellCost());
 		
-		if(m_selectSlot.invenData.getItemRecord.type == eITEM.eITEM_EQUIP)
+		if(m_selectSlot.invenData.getItemRecord.type == eITEM_TYPE.equip)
 		{
 			eEQUIP subtype = (eEQUIP)m_selectSlot.invenData.getItemRecord.subType;
 			switch(subtype)

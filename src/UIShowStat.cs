@@ -95,9 +95,9 @@ public class UIShowStat : MonoBehaviour {
     public void Open(ItemRecord _record) {
         bool b = false;
 
-        // Equipment other than throat shows the stat block; anything else shows the description
+        // Equipment other than books shows the stat block; anything else shows the description
         // text instead.
-        if(_record.type == eITEM_TYPE.equip && _record.subType != (int)eEQUIP.throat) {
+        if(_record.type == eITEM_TYPE.equip && _record.subType != (int)eEQUIP.book) {
             b = true;
         }
         if (null != statParent) {
@@ -123,7 +123,7 @@ public class UIShowStat : MonoBehaviour {
     public void Open(InvenData _invenData) {
         bool b = false;
 
-        if (_invenData.getItemRecord.type == eITEM_TYPE.equip && _invenData.getItemRecord.subType != (int)eEQUIP.throat) {
+        if (_invenData.getItemRecord.type == eITEM_TYPE.equip && _invenData.getItemRecord.subType != (int)eEQUIP.book) {
             b = true;
         }
         if (null != statParent) {

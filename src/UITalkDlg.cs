@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using XEntity;
 
 /// <summary>
 /// Speech bubble that slides from a start anchor to an end anchor, waits three seconds once

@@ -75,7 +75,7 @@ namespace UnityEngine
         public static void LogFormat(string format, params object[] args) => Console.Error.WriteLine(format, args);
         public static void LogWarning(object message) => Console.Error.WriteLine("Warning: " + message);
         public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
-        public static void LogException(Exception e) => Console.Error.WriteLine("Exception: " + e);
+        public static void LogException(Exception e) { UnityHost.Exceptions.Add(e); Console.Error.WriteLine("Exception: " + e); }
     }
 
     public static class Time

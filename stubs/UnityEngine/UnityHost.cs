@@ -122,6 +122,9 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Exceptions the game's scripts threw (logged as Unity logs them), for the tests to check.</summary>
+        public static readonly List<Exception> Exceptions = new List<Exception>();
+
         public static void Reset()
         {
             foreach (var go in s_roots.ToArray()) DestroyNow(go, false);
@@ -131,7 +134,7 @@ namespace UnityEngine
             s_pendingScene = null; CurrentScene = null; QuitRequested = false; AnimatorStateLength = 1f;
             s_deferAwake = 0; s_assetBuild = 0;
             Time.deltaTime = 0; Time.time = 0; Time.realtimeSinceStartup = 0; Time.frameCount = 0;
-            Application.OpenedURLs.Clear();
+            Application.OpenedURLs.Clear(); Exceptions.Clear();
             Advertisement.Reset();
             Social.Reset();
             Analytics.Analytics.Events.Clear();

@@ -1,0 +1,98 @@
+// The host's scenes and prefabs, built in code as the engine's scene files would hold them.
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Scenes
+{
+	public static void Register()
+	{
+		UnityHost.RegisterScene("IntroScene", () => Builder.Build<UIIntroDlg>(Canvas()));
+		UnityHost.RegisterScene("MainScene", MainScene);
+		UnityHost.RegisterScene("GameScene", GameScene);
+		UnityHost.RegisterScene("BuilderScene", BuilderScene);
+		UnityHost.RegisterScene("RandomGameScene", RandomGameScene);
+
+		Prefab<UIMsgBox>("UI/MsgBox", "MsgBox");
+		Prefab<UILoadingImgDlg>("UI/LoadingImg", "LoadingImg");
+		Prefab<UIStatPopupDlg>("UI/UIStatPopupDlg");
+		Prefab<UIGoldShopDlg>("UI/UIGoldShopDlg");
+		Prefab<UICashShopDlg>("UI/UICashShopDlg");
+		Prefab<UIInvenSlotGroup>("UI/UIInvenSlotGroup");
+		Prefab<UIItemShopSlot>("UI/UIItemShopSlot");
+		Prefab<UIDamagePanel>("UI/UIDamagePanel");
+		UnityHost.RegisterPrefab("UI/UIInappDlg", () =>
+		{
+			UIInappDlg dlg = Builder.Build<UIInappDlg>(null);
+			// The tab labels show the shops' titles.
+			Builder.Build<UIShowText>(dlg.toggleCash.transform, "label").tableIdx = 28;
+			Builder.Build<UIShowText>(dlg.toggleGold.transform, "label").tableIdx = 29;
+			return dlg.gameObject;
+		});
+	}
+
+	static void Prefab<T>(string path, string name = null) where T : Component
+	{
+		UnityHost.RegisterPrefab(path, () => Builder.Build<T>(null, name).gameObject);
+	}
+
+	/// <summary>
+	/// Every scene has the main camera and the canvas tagged AttachUI that holds the dialogs.
+	/// </summary>
+	static Transform Canvas()
+	{
+		Builder.Build<Camera>(null, "Main Camera").tag = "MainCamera";
+		GameObject canvas = new GameObject("Canvas");
+		canvas.tag = "AttachUI";
+		return canvas.transform;
+	}
+
+	static void MainScene()
+	{
+		Transform ui = Canvas();
+		Builder.Build<UICommonDlg>(ui);
+		UIMainDlg main = Builder.Build<UIMainDlg>(ui);
+		Builder.Build<UITabMenuDlg>(main.optionDlg.transform, "tabMenu");
+		Builder.Build<UIRandDlg>(ui);
+	}
+
+	/// <summary>
+	/// The two sides stand 8 apart; the battle screen's characters are the entities' own.
+	/// </summary>
+	static void Place(Entity user, Entity monster)
+	{
+		user.transform.localPosition = new Vector3(-4, 0, 0);
+		monster.transform.localPosition = new Vector3(4, 0, 0);
+	}
+
+	static void GameScene()
+	{
+		Transform ui = Canvas();
+		GameLogicMgr logic = Builder.Build<GameLogicMgr>(null);
+		Place(logic.user, logic.monster);
+		UIPlayDlg play = Builder.Build<UIPlayDlg>(ui);
+		play.player = logic.user.GetComponent<EQ_Manager_Chibi>();
+		play.enemy = logic.monster.GetComponent<EQ_Manager_Chibi>();
+		Builder.Build<UITalkDlg>(ui);
+		Builder.Build<UIPanelMgr>(ui).damage = Resources.Load("UI/UIDamagePanel") as GameObject;
+	}
+
+	static void BuilderScene()
+	{
+		Transform ui = Canvas();
+		// The plots' field is dragged about.
+		Builder.Build<UIBuilderDlg>(ui).gameObject.AddComponent<uTools.uDragObject>();
+		Builder.Build<UIHaveGoldDlg>(ui);
+	}
+
+	static void RandomGameScene()
+	{
+		Transform ui = Canvas();
+		RandomGameLogicMgr logic = Builder.Build<RandomGameLogicMgr>(null);
+		Place(logic.user, logic.monster);
+		UIRandomPlayDlg dlg = Builder.Build<UIRandomPlayDlg>(ui);
+		// The scene wires this button to the public OnClick_hpOpen (a persistent listener).
+		Builder.Build<Button>(dlg.transform, "btnHpOpen").onClick.AddListener(dlg.OnClick_hpOpen);
+		Builder.Build<UITalkDlg>(ui);
+		Builder.Build<UIHaveGoldDlg>(ui);
+	}
+}

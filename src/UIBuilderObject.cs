@@ -62,6 +62,7 @@ public class UIBuilderObject : MonoBehaviour {
         if( eBUILDER_TYPE.none != builderData.type &&
             eBUILDER_STATE.start == builderData.state )
         {
+            open = false;
             UIBuilderDlg.Instance.housePopup.Open( this, transform.position );
         }
         else if( eBUILDER_STATE.complete == builderData.state )

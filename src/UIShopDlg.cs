@@ -120,7 +120,7 @@ public class UIShopDlg : MonoBehaviour {
 		XcSingleton<GameInfoMgr>.Instance.Save();
 		
 		// This rebuilds the inventory list so the new item appears.
-		Reset();
+		invelListDlg.Open(eEQUIP.armor, UIListItemEvent);
 		
 		XcSingleton<UIMsgBoxMgr>.Instance.OpenMsgBox(XcSingleton<TableMgr>.Instance.stringTable.GetText(10));
 	}

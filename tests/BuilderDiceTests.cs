@@ -1,0 +1,294 @@
+// Jobs 12 (the builder plots) and 13 (the dice game), played through the example's scenes, and the rules they rest on.
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class BuilderDiceTests
+{
+	static GameInfoMgr Info => XcSingleton<GameInfoMgr>.Instance;
+	static RandomGameLogicMgr Logic => MonoSingletonBase<RandomGameLogicMgr>.Instance;
+	static string Str(int index) => XcSingleton<TableMgr>.Instance.stringTable.GetText(index);
+	static bool Shown(string name) => Game.Find(name).activeInHierarchy;
+
+	/// <summary>A fresh game on the main scene; then the builder or the dice scene when named.</summary>
+	static void NewGame(params string[] clicks)
+	{
+		Game.Setup(Path.Combine(Path.GetTempPath(), "builderdice-" + Guid.NewGuid().ToString("N")));
+		Game.Frames(2);
+		Press("btnStart");
+		foreach (string c in clicks)
+			Press(c);
+	}
+
+	static void Press(string name)
+	{
+		Assert.True(Game.Click(name), name);
+		Game.Frames(2);
+	}
+
+	/// <summary>Moves a plot's start back by that many seconds, as if they had passed on the clock.</summary>
+	static void Age(BuilderData data, long seconds) { data.startTime = data.startTime - seconds * TimeSpan.TicksPerSecond; }
+
+	static void Age(int plot, long seconds) { Age(Info.builderData.GetItem(plot), seconds); }
+
+	[Fact]
+	public void Builder_BuildCollectHouseIncomeRemove_KeptAcrossScenesAndSaves()
+	{
+		NewGame("UIMainDlg/btnShop", "btnBuilder");
+		Assert.Equal("BuilderScene", UnityHost.CurrentScene);
+		Assert.Equal("0/2", Game.TextOf("textWorker"));
+
+		// Wood on plot 0 and stone on plot 1: 10 gold each, 30 minutes, both workers busy.
+		Press("builderList0/btnClick");
+		Press("slotlist0/btnClick");
+		Press("builderList1/btnClick");
+		Press("slotlist1/btnClick");
+		Assert.Equal(80, Info.gameData.getGold);
+		Assert.Equal("2/2", Game.TextOf("textWorker"));
+		Assert.Equal("00:30:00", Game.TextOf("builderList0/completeTime/textTime"));
+		Assert.True(Shown("builderList1/stone/startObj"));
+
+		// A building plot opens the remove popup, not the build popup.
+		Press("builderList0/btnClick");
+		Assert.True(Shown("housePopup"));
+		Assert.False(Shown("builderpopup"));
+		Press("housePopup/btnClose");
+
+		// Half an hour on: each gives its item with the toast and empties.
+		Age(0, 1800);
+		Age(1, 1800);
+		Game.Frames(2);
+		Assert.False(Shown("builderList0/completeTime"));
+		Press("builderList0/btnClick");
+		Assert.True(Shown("UIBuilderDlg/reward"));
+		Assert.Equal("1", Game.TextOf("reward/textCost"));
+		Press("builderList1/btnClick");
+		Assert.Equal(1, Info.invenData.GetItemCount(1000));
+		Assert.Equal(1, Info.invenData.GetItemCount(1001));
+		Assert.True(Shown("builderList0/defaultObject"));
+		Assert.False(Shown("builderpopup"));
+		Assert.Equal("0/2", Game.TextOf("textWorker"));
+
+		// A house takes 10 wood and 10 stone and 3 hours; then it holds 500 gold every 3 hours.
+		Info.invenData.AddItem(1000, 9);
+		Info.invenData.AddItem(1001, 9);
+		Press("builderList0/btnClick");
+		Press("slotlist2/btnClick");
+		Assert.Equal(0, Info.invenData.GetItemCount(1000) + Info.invenData.GetItemCount(1001));
+		Assert.Equal("03:00:00", Game.TextOf("builderList0/completeTime/textTime"));
+		Age(0, 10800);
+		Game.Frames(2);
+		Assert.Equal(eBUILDER_STATE.complete, Info.builderData.GetItem(0).state);
+		Assert.False(Shown("builderList0/housecomplete"));
+		Age(0, 10800);
+		Game.Frames(2);
+		Assert.True(Shown("builderList0/housecomplete"));
+		Press("builderList0/btnClick");
+		Assert.Equal(580, Info.gameData.getGold);
+		Assert.Equal("500", Game.TextOf("reward/textCost"));
+		Assert.False(Shown("builderList0/housecomplete"));
+		Game.Click("builderpopup/btnClose");
+
+		// Remove asks first; OK empties the plot.
+		Press("builderList0/btnClick");
+		Press("housePopup/btnDelete");
+		Assert.Equal(Str(37), Game.TextOf("MsgBox(Clone)/text"));
+		Press("btnOk");
+		Assert.True(Shown("builderList0/defaultObject"));
+
+		// A plot building when the player leaves is there on return and in the save.
+		Press("builderList2/btnClick");
+		Press("slotlist1/btnClick");
+		Press("UIBuilderDlg/btnClose");
+		Assert.Equal("MainScene", UnityHost.CurrentScene);
+		Press("UIMainDlg/btnShop");
+		Press("btnBuilder");
+		Assert.True(Shown("builderList2/stone/startObj"));
+		Assert.Equal("1/2", Game.TextOf("textWorker"));
+		var saved = new BuilderManagement();
+		saved.Load();
+		Assert.Equal(eBUILDER_TYPE.stone, saved.GetItem(2).type);
+		Assert.Equal(eBUILDER_TYPE.none, saved.GetItem(0).type);
+		Assert.Empty(UnityHost.Exceptions);
+	}
+
+	[Fact]
+	public void Builder_Refusals_WorkerCapGoldAndItems()
+	{
+		NewGame("UIMainDlg/btnShop", "btnBuilder");
+		Info.gameData.SetGold(20);
+		Press("builderList0/btnClick");
+		Press("slotlist0/btnClick");
+		Press("builderList1/btnClick");
+		Press("slotlist1/btnClick");
+
+		// A third job while two are building: string 38, even before the house's items are counted.
+		Press("builderList2/btnClick");
+		Press("slotlist2/btnClick");
+		Assert.Equal(Str(38), Game.TextOf("MsgBox(Clone)/text"));
+		Press("btnCenterOk");
+
+		// One worker free but no gold: the gold tab, nothing built.
+		Age(0, 1800);
+		Game.Frames(2);
+		Press("builderList0/btnClick");
+		Press("builderList2/btnClick");
+		Press("slotlist0/btnClick");
+		Assert.True(Shown("UIInappDlg(Clone)/goldShopDlg"));
+		Assert.False(Shown("UIInappDlg(Clone)/cashShopDlg"));
+		Assert.Equal(eBUILDER_TYPE.none, Info.builderData.GetItem(2).type);
+		Press("UIInappDlg(Clone)/btnClose");
+
+		// A house short of wood: string 36, no item taken.
+		Info.invenData.AddItem(1000, 8);
+		Info.invenData.AddItem(1001, 10);
+		Press("builderList2/btnClick");
+		Press("slotlist2/btnClick");
+		Assert.Equal(Str(36), Game.TextOf("MsgBox(Clone)/text"));
+		Assert.Equal(9, Info.invenData.GetItemCount(1000));
+		Assert.Equal(10, Info.invenData.GetItemCount(1001));
+		Assert.Equal(eBUILDER_TYPE.none, Info.builderData.GetItem(2).type);
+		Assert.Empty(UnityHost.Exceptions);
+	}
+
+	[Fact]
+	public void BuilderData_StatesRemainingTimeWorkersAndSaveData()
+	{
+		NewGame();
+		var plots = new BuilderManagement();
+		BuilderData wood = plots.GetItem(0), house = plots.GetItem(1), done = plots.GetItem(3);
+		plots.GetItem(2);
+		wood.type = eBUILDER_TYPE.wood;
+		wood.startTime = DateTime.Now.Ticks;
+		Age(wood, 600);
+		house.type = eBUILDER_TYPE.house;
+		house.startTime = DateTime.Now.Ticks;
+		done.type = eBUILDER_TYPE.stone;
+		done.state = eBUILDER_STATE.complete;
+		Assert.InRange(wood.GetReaminTime(), 1199, 1200);
+		Assert.InRange(house.GetReaminTime(), 10799, 10800);
+		// Only typed plots still building count as workers.
+		Assert.Equal(2, plots.GetWorkerCount());
+		plots.Update();
+		Assert.Equal(eBUILDER_STATE.start, wood.state);
+
+		// Finished: a house restarts its clock for the first payout; wood stays complete.
+		Age(wood, 1200);
+		Age(house, 10800);
+		plots.Update();
+		plots.Update();
+		Assert.Equal(eBUILDER_STATE.complete, wood.state);
+		Assert.Equal(eBUILDER_STATE.complete, house.state);
+		Assert.InRange(house.GetReaminTime(), 10799, 10800);
+		Assert.Equal(0, plots.GetWorkerCount());
+		Age(house, 10800);
+		plots.Update();
+		Assert.Equal(eBUILDER_STATE.reward, house.state);
+
+		// The save keeps every plot's slot, type, state, level and start.
+		plots.Save();
+		var loaded = new BuilderManagement();
+		loaded.Load();
+		for (int i = 0; i < 4; ++i)
+		{
+			BuilderData a = plots.GetItem(i), b = loaded.GetItem(i);
+			Assert.Equal((a.type, a.state, (int)a.level, (long)a.startTime), (b.type, b.state, (int)b.level, (long)b.startTime));
+		}
+	}
+
+	[Fact]
+	public void Dice_WinPaysAndRaisesStage_LossSpendsLife_NoLifeStartsOver()
+	{
+		NewGame();
+		Info.gameData.SetExp(10);
+		Info.gameData.randomhp = 2;
+		Press("btnRandom");
+		Assert.Equal("RandomGameScene", UnityHost.CurrentScene);
+		Assert.Equal(Str(21), Game.TextOf("UITalkDlg/attachParent/textText"));
+		Assert.Equal(2, Logic.hp);
+
+		// Stage 1: the player rolls higher, runs, strikes once, and is paid.
+		long gold = Info.gameData.getGold, cash = Info.gameData.getCash;
+		UnityEngine.Random.InitState(SeedWin);
+		Press("btnClick_1");
+		Assert.True(int.Parse(Game.TextOf("playerNumber/attachParent/textText")) > int.Parse(Game.TextOf("monsterNumber/attachParent/textText")));
+		Assert.False(Shown("btnClick_1"));
+		Game.Wait(4);
+		Assert.InRange(Info.gameData.getGold - gold + (Info.gameData.getCash - cash) * 100, 10, 100);
+		Assert.Equal("stage.2", Game.TextOf("textState"));
+		Assert.True(Shown("btnClick_1"));
+		var saved = new GameDataManagement();
+		saved.Load();
+		Assert.Equal(Info.gameData.getGold, saved.getGold);
+		gold = Info.gameData.getGold;
+
+		// The monster rolls higher: the player falls and a life is spent.
+		UnityEngine.Random.InitState(SeedLoss);
+		Press("btnClick_1");
+		Game.Wait(4);
+		Assert.Equal(1, Logic.hp);
+		Assert.Equal(0.5f, Game.Get<Image>("hpBar").fillAmount);
+		Assert.Equal("stage.2", Game.TextOf("textState"));
+		Assert.Equal(gold, Info.gameData.getGold);
+
+		// The last life: the failed dialog, and the run starts over at stage 1 with full lives.
+		UnityEngine.Random.InitState(SeedLoss);
+		Press("btnClick_1");
+		Game.Wait(4);
+		Assert.True(Shown("UIRandomPlayDlg/failed"));
+		Assert.Equal(string.Format(Str(32), 50), Game.TextOf("failed/textDest"));
+		Assert.Equal("stage.1", Game.TextOf("textState"));
+		Assert.Equal(2, Logic.hp);
+		Press("failed/btnReset");
+		Assert.False(Shown("UIRandomPlayDlg/failed"));
+		Assert.True(Shown("btnClick_1"));
+
+		Press("UIRandomPlayDlg/btnPause");
+		Assert.Equal("MainScene", UnityHost.CurrentScene);
+		Assert.Empty(UnityHost.Exceptions);
+	}
+
+	[Fact]
+	public void Dice_LivesCostAndLevelGate_TieRollsAgain()
+	{
+		NewGame("btnRandom");
+		GameDataManagement data = Info.gameData;
+		Press("btnHpOpen");
+		Assert.Equal("1/1", Game.TextOf("textHplevel"));
+		Assert.Equal("100", Game.TextOf("textHpNeedgold"));
+
+		// At the player's level no more lives are sold (string 33).
+		Press("btnHpUp");
+		Assert.Equal(Str(33), Game.TextOf("MsgBox(Clone)/text"));
+		Assert.Equal(100, data.getGold);
+		Press("btnCenterOk");
+
+		// Level 2: short of the price opens the gold tab; with it, a life costs lives x 100.
+		data.SetExp(10);
+		data.SetGold(99);
+		Press("btnHpUp");
+		Assert.True(Shown("UIInappDlg(Clone)/goldShopDlg"));
+		Press("UIInappDlg(Clone)/btnClose");
+		data.SetGold(100);
+		Press("btnHpUp");
+		Assert.Equal(0, data.getGold);
+		Assert.Equal("2/2", Game.TextOf("textHplevel"));
+		Assert.Equal("200", Game.TextOf("textHpNeedgold"));
+
+		// A tie: both attack where they stand, nothing changes, and the roll comes back.
+		Logic.stage_level = 2;
+		Vector3 user = Logic.user.transform.position, monster = Logic.monster.transform.position;
+		UnityEngine.Random.InitState(SeedTie);
+		Press("btnClick_1");
+		Assert.Equal(Game.TextOf("playerNumber/attachParent/textText"), Game.TextOf("monsterNumber/attachParent/textText"));
+		Game.Wait(4);
+		Assert.Equal((user, monster), (Logic.user.transform.position, Logic.monster.transform.position));
+		Assert.Equal((1, "stage.2"), (Logic.hp, Game.TextOf("textState")));
+		Assert.True(Shown("btnClick_1"));
+		Assert.Empty(UnityHost.Exceptions);
+	}
+
+	const int SeedWin = 1, SeedLoss = 3, SeedTie = 0;	// stage 1 always a win; then monster 5 over player 2, and 5 against 5
+}

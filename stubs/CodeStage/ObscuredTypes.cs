@@ -6,7 +6,7 @@ using System;
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
 	[Serializable]
-	public struct ObscuredInt : IEquatable<ObscuredInt>
+	public struct ObscuredInt
 	{
 		int m_key;
 		int m_hidden;
@@ -22,18 +22,16 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		public static implicit operator ObscuredInt( int _value ) { return new ObscuredInt( _value ); }
 		public static implicit operator int( ObscuredInt _value ) { return _value.getValue; }
 		public static ObscuredInt operator ++( ObscuredInt _value ) { return new ObscuredInt( _value.getValue + 1 ); }
-		public static ObscuredInt operator --( ObscuredInt _value ) { return new ObscuredInt( _value.getValue - 1 ); }
 		public static bool operator ==( ObscuredInt a, ObscuredInt b ) { return a.getValue == b.getValue; }
 		public static bool operator !=( ObscuredInt a, ObscuredInt b ) { return a.getValue != b.getValue; }
 
-		public bool Equals( ObscuredInt _other ) { return getValue == _other.getValue; }
-		public override bool Equals( object _obj ) { return _obj is ObscuredInt other && Equals( other ); }
+		public override bool Equals( object _obj ) { return _obj is ObscuredInt other && getValue == other.getValue; }
 		public override int GetHashCode() { return getValue.GetHashCode(); }
 		public override string ToString() { return getValue.ToString(); }
 	}
 
 	[Serializable]
-	public struct ObscuredLong : IEquatable<ObscuredLong>
+	public struct ObscuredLong
 	{
 		long m_key;
 		long m_hidden;
@@ -49,13 +47,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		public static implicit operator ObscuredLong( long _value ) { return new ObscuredLong( _value ); }
 		public static implicit operator long( ObscuredLong _value ) { return _value.getValue; }
 		public static ObscuredLong operator ++( ObscuredLong _value ) { return new ObscuredLong( _value.getValue + 1 ); }
-		public static ObscuredLong operator --( ObscuredLong _value ) { return new ObscuredLong( _value.getValue - 1 ); }
-		public static bool operator ==( ObscuredLong a, ObscuredLong b ) { return a.getValue == b.getValue; }
-		public static bool operator !=( ObscuredLong a, ObscuredLong b ) { return a.getValue != b.getValue; }
 
-		public bool Equals( ObscuredLong _other ) { return getValue == _other.getValue; }
-		public override bool Equals( object _obj ) { return _obj is ObscuredLong other && Equals( other ); }
-		public override int GetHashCode() { return getValue.GetHashCode(); }
 		public override string ToString() { return getValue.ToString(); }
 	}
 
@@ -63,7 +55,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 	/// The default value stands for null.
 	/// </summary>
 	[Serializable]
-	public struct ObscuredString : IEquatable<ObscuredString>
+	public struct ObscuredString
 	{
 		char m_key;
 		char[] m_hidden;
@@ -87,12 +79,5 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
 		public static implicit operator ObscuredString( string _value ) { return new ObscuredString( _value ); }
 		public static implicit operator string( ObscuredString _value ) { return _value.getValue; }
-		public static bool operator ==( ObscuredString a, ObscuredString b ) { return a.getValue == b.getValue; }
-		public static bool operator !=( ObscuredString a, ObscuredString b ) { return a.getValue != b.getValue; }
-
-		public bool Equals( ObscuredString _other ) { return getValue == _other.getValue; }
-		public override bool Equals( object _obj ) { return _obj is ObscuredString other && Equals( other ); }
-		public override int GetHashCode() { return null == m_hidden ? 0 : getValue.GetHashCode(); }
-		public override string ToString() { return getValue; }
 	}
 }

@@ -28,57 +28,43 @@ namespace UnityEngine
     {
         internal string m_state;
         internal float m_stateTime;
-        public float speed { get; set; } = 1;
 
-        public void CrossFade(string stateName, float transitionDuration) => Play(stateName);
-        public void CrossFade(string stateName, float transitionDuration, int layer) => Play(stateName);
-        public void Play(string stateName) { m_state = stateName; m_stateTime = 0; }
-        public void Play(string stateName, int layer) => Play(stateName);
-        // True once the current state has played UnityHost.AnimatorStateLength seconds, until the next state starts.
-        public bool IsInTransition(int layerIndex) => m_state != null && m_stateTime >= UnityHost.AnimatorStateLength;
-        internal void Tick(float dt) { if (m_state != null) m_stateTime += dt * speed; }
+        public void CrossFade(string stateName, float transitionDuration) { m_state = stateName; m_stateTime = 0; }
+        // True once the current state has played one second, until the next state starts.
+        public bool IsInTransition(int layerIndex) => m_state != null && m_stateTime >= 1f;
+        internal void Tick(float dt) { if (m_state != null) m_stateTime += dt; }
     }
 
     public sealed class AudioSource : Behaviour
     {
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
-        public float volume { get; set; } = 1;
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = clip is not null; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { }
+        public void Stop() { }
         public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
     }
 
     public sealed class CanvasGroup : Behaviour
     {
         public float alpha { get; set; } = 1;
-        public bool interactable { get; set; } = true;
-        public bool blocksRaycasts { get; set; } = true;
     }
 
-    public sealed class AudioClip : Object { public float length { get; set; } }
+    public sealed class AudioClip : Object { }
     public class Texture : Object { }
-    public sealed class Texture2D : Texture { }
     public sealed class Sprite : Object { }
 
     public class TextAsset : Object
     {
         readonly byte[] m_bytes;
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { m_bytes = Encoding.UTF8.GetBytes(text); }
         internal TextAsset(byte[] bytes) { m_bytes = bytes; }
         public byte[] bytes => m_bytes;
         public string text => new StreamReader(new MemoryStream(m_bytes), Encoding.UTF8, true).ReadToEnd();
-        public override string ToString() => text;
     }
 
     public static class Gizmos
     {
         public static Color color { get; set; }
         public static void DrawSphere(Vector3 center, float radius) { }
-        public static void DrawLine(Vector3 from, Vector3 to) { }
     }
 
     public static class Resources
@@ -126,17 +112,20 @@ namespace UnityEngine
             }
             set => s_persistent = value;
         }
-        public static string version { get; set; } = "1.0";
-        public static string identifier { get; set; } = "com.DefaultCompany.Game";
+        public static string version { get; } = "1.0";
+        public static string identifier { get; } = "com.DefaultCompany.Game";
         public static SystemLanguage systemLanguage
         {
             get
             {
-                string n = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
-                if (n == "zh") return SystemLanguage.Chinese;
-                if (n == "iv" || n == "") return SystemLanguage.English;
-                string eng = CultureInfo.GetCultureInfo(n).EnglishName;
-                return Enum.TryParse(eng, out SystemLanguage l) ? l : SystemLanguage.English;
+                switch (CultureInfo.CurrentUICulture.TwoLetterISOLanguageName)
+                {
+                    case "ko": return SystemLanguage.Korean;
+                    case "ja": return SystemLanguage.Japanese;
+                    case "zh": return SystemLanguage.Chinese;
+                    case "de": return SystemLanguage.German;
+                    default: return SystemLanguage.English;
+                }
             }
         }
 
@@ -151,11 +140,6 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene { public string name { get; internal set; } }
-    public static class SceneManager
-    {
-        public static void LoadScene(string sceneName) => UnityHost.RequestScene(sceneName);
-        public static AsyncOperation LoadSceneAsync(string sceneName) => UnityHost.RequestScene(sceneName);
-        public static Scene GetActiveScene() => new Scene { name = UnityHost.CurrentScene };
-    }
+    // Holds the namespace for the scripts' using; they call nothing in it.
+    public static class SceneManager { }
 }

@@ -10,21 +10,18 @@ namespace UnityEngine
         internal readonly List<Component> m_components = new List<Component>();
         internal bool m_activeSelf = true, m_asset, m_keep;
 
-        public GameObject() : this("New Game Object") { }
-        public GameObject(string name, params Type[] components)
+        public GameObject(string name)
         {
             m_name = name;
             m_asset = UnityHost.s_assetBuild > 0;
             AddRaw(new RectTransform());
             if (!m_asset) UnityHost.s_roots.Add(this);
-            foreach (var t in components) AddComponent(t);
         }
         internal void AddRaw(Component c) { c.m_gameObject = this; m_components.Add(c); }
 
         public Transform transform => (Transform)m_components[0];
         public GameObject gameObject => this;
         public string tag { get; set; } = "Untagged";
-        public int layer { get; set; }
         public bool activeSelf => m_activeSelf;
         public bool activeInHierarchy => m_activeSelf && !m_destroyed && (transform.m_parent is null || transform.m_parent.gameObject.activeInHierarchy);
         public bool CompareTag(string t) => tag == t;
@@ -46,9 +43,7 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() { foreach (var c in m_components) if (c is T t) return t; return default; }
-        public Component GetComponent(Type type) { foreach (var c in m_components) if (type.IsInstanceOfType(c)) return c; return null; }
         public T[] GetComponents<T>() { var l = new List<T>(); foreach (var c in m_components) if (c is T t) l.Add(t); return l.ToArray(); }
-        public T GetComponentInChildren<T>() { var a = GetComponentsInChildren<T>(false); return a.Length > 0 ? a[0] : default; }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             var l = new List<T>();
@@ -71,11 +66,8 @@ namespace UnityEngine
         public GameObject gameObject => m_gameObject;
         public Transform transform => m_gameObject.transform;
         public string tag { get => m_gameObject.tag; set => m_gameObject.tag = value; }
-        public bool CompareTag(string t) => m_gameObject.tag == t;
         public T GetComponent<T>() => m_gameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => m_gameObject.GetComponent(type);
         public T[] GetComponents<T>() => m_gameObject.GetComponents<T>();
-        public T GetComponentInChildren<T>() => m_gameObject.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => m_gameObject.GetComponentsInChildren<T>(includeInactive);
     }
 
@@ -98,16 +90,13 @@ namespace UnityEngine
             c.Run();
             return c;
         }
-        public void StopCoroutine(Coroutine routine) { if (routine is not null) routine.m_done = true; }
-        public void StopAllCoroutines() { foreach (var c in UnityHost.s_coroutines) if (ReferenceEquals(c.m_owner, this)) c.m_done = true; }
     }
 
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour m_owner;
         internal readonly Stack<IEnumerator> m_stack = new Stack<IEnumerator>();
         internal object m_wait;
-        internal float m_waited;
         internal int m_lastFrame;
         internal bool m_done;
 
@@ -116,7 +105,6 @@ namespace UnityEngine
             switch (m_wait)
             {
                 case AsyncOperation op: return op.isDone;
-                case WaitForSeconds w: m_waited += Time.deltaTime; return m_waited >= w.m_Seconds;
                 case Coroutine c: return c.m_done;
                 default: return true;
             }
@@ -133,7 +121,7 @@ namespace UnityEngine
                 catch (Exception ex) { Debug.LogException(ex); m_done = true; return; }
                 if (!more) { m_stack.Pop(); continue; }
                 if (e.Current is IEnumerator nested) { m_stack.Push(nested); continue; }
-                m_wait = e.Current; m_waited = 0; m_lastFrame = Time.frameCount;
+                m_wait = e.Current; m_lastFrame = Time.frameCount;
                 return;
             }
             m_done = true;
@@ -161,8 +149,6 @@ namespace UnityEngine
             get => m_parent is null ? m_localRotation : m_parent.rotation * m_localRotation;
             set => m_localRotation = m_parent is null ? value : Quaternion.Inverse(m_parent.rotation) * value;
         }
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => m_localRotation.eulerAngles; set => m_localRotation = Quaternion.Euler(value); }
 
         public Transform parent { get => m_parent; set => SetParent(value, true); }
         public int childCount => m_children.Count;

@@ -1,7 +1,6 @@
 // Stand-in for Unity's Object and small statics (not Unity's code): destroyed-is-null, Destroy, Instantiate,
 // attributes, yield instructions, Debug, Time, Random, Input and the enums the scripts name.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -25,7 +24,6 @@ namespace UnityEngine
         public override string ToString() => $"{name} ({GetType().FullName})";
 
         public static void Destroy(Object obj) { if (!IsNull(obj)) UnityHost.s_pendingDestroy.Add(obj); }
-        public static void DestroyImmediate(Object obj) => UnityHost.DestroyNow(obj, true);
         public static void DontDestroyOnLoad(Object target)
         {
             var go = target as GameObject ?? (target as Component)?.m_gameObject;
@@ -35,53 +33,30 @@ namespace UnityEngine
             t.gameObject.m_keep = true;
         }
 
-        public static T Instantiate<T>(T original) where T : Object => (T)UnityHost.Clone(original, null, false, null, null);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)UnityHost.Clone(original, parent, false, null, null);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)UnityHost.Clone(original, parent, worldPositionStays, null, null);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)UnityHost.Clone(original, null, false, position, rotation);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)UnityHost.Clone(original, parent, false, position, rotation);
-        public static Object Instantiate(Object original) => UnityHost.Clone(original, null, false, null, null);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => UnityHost.Clone(original, null, false, position, rotation);
+        public static T Instantiate<T>(T original) where T : Object => (T)UnityHost.Clone(original);
         internal Object ShallowCopy() => (Object)MemberwiseClone();
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class AddComponentMenu : Attribute
     {
-        public AddComponentMenu(string menuName) { componentMenu = menuName; }
-        public AddComponentMenu(string menuName, int order) { componentMenu = menuName; componentOrder = order; }
-        public string componentMenu { get; }
-        public int componentOrder { get; }
+        public AddComponentMenu(string menuName) { }
     }
 
-    public class YieldInstruction { }
-    public sealed class WaitForSeconds : YieldInstruction
-    {
-        internal float m_Seconds;
-        public WaitForSeconds(float seconds) { m_Seconds = seconds; }
-    }
-    public class AsyncOperation : YieldInstruction
+    public class AsyncOperation
     {
         public bool isDone { get; internal set; }
-        public float progress => isDone ? 1 : 0;
     }
 
     public static class Debug
     {
-        public static void Log(object message) => Console.Error.WriteLine(message);
-        public static void Log(object message, Object context) => Console.Error.WriteLine(message);
-        public static void LogFormat(string format, params object[] args) => Console.Error.WriteLine(format, args);
-        public static void LogWarning(object message) => Console.Error.WriteLine("Warning: " + message);
-        public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
         public static void LogException(Exception e) { UnityHost.Exceptions.Add(e); Console.Error.WriteLine("Exception: " + e); }
     }
 
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float time { get; internal set; }
         public static float realtimeSinceStartup { get; internal set; }
         public static int frameCount { get; internal set; }
     }
@@ -91,8 +66,6 @@ namespace UnityEngine
         static System.Random s_rng = new System.Random();
         public static void InitState(int seed) { s_rng = new System.Random(seed); }
         public static int Range(int min, int max) => max <= min ? min : s_rng.Next(min, max);
-        public static float Range(float min, float max) => min + (float)s_rng.NextDouble() * (max - min);
-        public static float value => (float)s_rng.NextDouble();
     }
 
     public static class Input
@@ -100,13 +73,7 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) => UnityHost.s_keysNow.Contains(key);
     }
 
-    public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32 }
-    public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-    public enum SystemLanguage
-    {
-        Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian,
-        Faroese, Finnish, French, German, Greek, Hebrew, Hungarian, Icelandic, Indonesian, Italian, Japanese, Korean,
-        Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian,
-        Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown
-    }
+    public enum KeyCode { Escape = 27 }
+    public enum WrapMode { Once = 1, Loop = 2 }
+    public enum SystemLanguage { Chinese, English, German, Japanese, Korean, Unknown }
 }

@@ -7,60 +7,47 @@ using UnityEngine.SocialPlatforms;
 
 namespace UnityEngine.Advertisements
 {
-    public enum ShowResult { Failed, Skipped, Finished }
+    public enum ShowResult { Finished }
     public class ShowOptions { public Action<ShowResult> resultCallback { get; set; } }
 
     public static class Advertisement
     {
         public static bool isInitialized { get; private set; }
-        public static bool isSupported => true;
-        // Stand-in records: the reply a shown ad gives, and the placements shown.
-        public static ShowResult Reply { get; set; } = ShowResult.Finished;
+        // Stand-in record: the placements shown. A shown ad always finishes.
         public static readonly List<string> Shown = new List<string>();
 
-        public static void Initialize(string gameId) => Initialize(gameId, false);
-        public static void Initialize(string gameId, bool testMode) { isInitialized = true; Console.WriteLine("Ads: initialized " + gameId); }
-        public static bool IsReady() => isInitialized;
+        public static void Initialize(string gameId) { isInitialized = true; Console.WriteLine("Ads: initialized " + gameId); }
         public static bool IsReady(string placementId) => isInitialized;
-        public static void Show() => Show(null, null);
         public static void Show(string placementId) => Show(placementId, null);
-        public static void Show(ShowOptions showOptions) => Show(null, showOptions);
         public static void Show(string placementId, ShowOptions showOptions)
         {
             Shown.Add(placementId ?? "");
-            Console.WriteLine($"Ads: showed {placementId ?? "default"} -> {Reply}");
-            showOptions?.resultCallback?.Invoke(Reply);
+            Console.WriteLine($"Ads: showed {placementId ?? "default"} -> Finished");
+            showOptions?.resultCallback?.Invoke(ShowResult.Finished);
         }
 
         public static class Banner
         {
-            public static readonly List<string> Shown = new List<string>();
-            public static bool isShowing { get; private set; }
-            public static void Show() => Show(null);
-            public static void Show(string placementId) { Shown.Add(placementId ?? ""); isShowing = true; Console.WriteLine("Ads: banner " + (placementId ?? "default")); }
-            public static void Hide() { isShowing = false; }
+            public static void Show(string placementId) { Console.WriteLine("Ads: banner " + (placementId ?? "default")); }
         }
 
-        internal static void Reset() { isInitialized = false; Reply = ShowResult.Finished; Shown.Clear(); Banner.Shown.Clear(); Banner.Hide(); }
+        internal static void Reset() { isInitialized = false; Shown.Clear(); }
     }
 }
 
 namespace UnityEngine.SocialPlatforms
 {
-    public interface IUserProfile { string userName { get; } string id { get; } }
+    public interface IUserProfile { string id { get; } }
     public interface ILocalUser : IUserProfile
     {
         void Authenticate(Action<bool> callback);
-        void Authenticate(Action<bool, string> callback);
         bool authenticated { get; }
     }
     public interface IScore
     {
-        string leaderboardID { get; set; }
-        long value { get; set; }
+        long value { get; }
         string userID { get; }
         int rank { get; }
-        string formattedValue { get; }
     }
 }
 
@@ -70,19 +57,15 @@ namespace UnityEngine
     {
         sealed class LocalUser : ILocalUser
         {
-            public string userName => "Player";
             public string id => "local";
             public bool authenticated { get; set; }
-            public void Authenticate(Action<bool> callback) => Authenticate((ok, _) => callback?.Invoke(ok));
-            public void Authenticate(Action<bool, string> callback) { authenticated = true; Console.WriteLine("Social: local user authenticated"); callback?.Invoke(true, null); }
+            public void Authenticate(Action<bool> callback) { authenticated = true; Console.WriteLine("Social: local user authenticated"); callback?.Invoke(true); }
         }
         sealed class Score : IScore
         {
-            public string leaderboardID { get; set; }
             public long value { get; set; }
             public string userID { get; set; }
             public int rank { get; set; }
-            public string formattedValue => value.ToString();
         }
 
         static readonly LocalUser s_user = new LocalUser();
@@ -103,7 +86,7 @@ namespace UnityEngine
         {
             s_boards.TryGetValue(leaderboardID, out var best);
             var scores = (best ?? new Dictionary<string, long>()).OrderByDescending(p => p.Value)
-                .Select((p, i) => (IScore)new Score { leaderboardID = leaderboardID, userID = p.Key, value = p.Value, rank = i + 1 }).ToArray();
+                .Select((p, i) => (IScore)new Score { userID = p.Key, value = p.Value, rank = i + 1 }).ToArray();
             Console.WriteLine($"Social: loaded {scores.Length} score(s) of {leaderboardID}");
             callback?.Invoke(scores);
         }
@@ -115,12 +98,11 @@ namespace UnityEngine
 
 namespace UnityEngine.Analytics
 {
-    public enum AnalyticsResult { Ok, NotInitialized, AnalyticsDisabled, TooManyItems, SizeLimitReached, TooManyRequests, InvalidData, UnsupportedPlatform }
+    public enum AnalyticsResult { Ok }
     public static class Analytics
     {
         // Stand-in record: the custom events sent, in order.
         public static readonly List<KeyValuePair<string, IDictionary<string, object>>> Events = new List<KeyValuePair<string, IDictionary<string, object>>>();
-        public static AnalyticsResult CustomEvent(string customEventName) => CustomEvent(customEventName, null);
         public static AnalyticsResult CustomEvent(string customEventName, IDictionary<string, object> eventData)
         {
             Events.Add(new KeyValuePair<string, IDictionary<string, object>>(customEventName, eventData));

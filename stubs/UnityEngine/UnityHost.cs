@@ -26,7 +26,6 @@ namespace UnityEngine
 
         public static string CurrentScene { get; private set; }
         public static bool QuitRequested { get; internal set; }
-        public static float AnimatorStateLength { get; set; } = 1f;
         public static List<GameObject> RootObjects => s_roots.FindAll(g => g);
 
         public static void RegisterScene(string name, Action build) => s_scenes[name] = build;
@@ -77,7 +76,6 @@ namespace UnityEngine
         public static void Frame(float deltaTime)
         {
             Time.deltaTime = deltaTime;
-            Time.time += deltaTime;
             Time.realtimeSinceStartup += deltaTime;
             Time.frameCount++;
             s_keysNow.Clear();
@@ -131,9 +129,9 @@ namespace UnityEngine
             foreach (var go in s_prefabs.Values) if (go is not null) Walk(go, g => { g.m_destroyed = true; g.m_components.ForEach(c => c.m_destroyed = true); });
             s_roots.Clear(); s_scenes.Clear(); s_prefabBuilders.Clear(); s_prefabs.Clear(); s_pendingDestroy.Clear();
             s_coroutines.Clear(); s_sceneOps.Clear(); s_keysNext.Clear(); s_keysNow.Clear();
-            s_pendingScene = null; CurrentScene = null; QuitRequested = false; AnimatorStateLength = 1f;
+            s_pendingScene = null; CurrentScene = null; QuitRequested = false;
             s_deferAwake = 0; s_assetBuild = 0;
-            Time.deltaTime = 0; Time.time = 0; Time.realtimeSinceStartup = 0; Time.frameCount = 0;
+            Time.deltaTime = 0; Time.realtimeSinceStartup = 0; Time.frameCount = 0;
             Application.OpenedURLs.Clear(); Exceptions.Clear();
             Advertisement.Reset();
             Social.Reset();
@@ -219,7 +217,7 @@ namespace UnityEngine
 
         // Instantiate: clones the hierarchy, copies every component's fields with references into the
         // original hierarchy remapped to the clone, then awakens the clone (unless a build is under way).
-        internal static Object Clone(Object original, Transform parent, bool worldPositionStays, Vector3? position, Quaternion? rotation)
+        internal static Object Clone(Object original)
         {
             if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject src = original as GameObject ?? (original as Component)?.m_gameObject;
@@ -233,9 +231,6 @@ namespace UnityEngine
                 root.m_name = src.m_name + "(Clone)";
                 foreach (var pair in map)
                     if (pair.Key is Component from && !(from is Transform)) CopyFields(from, pair.Value, map);
-                if (parent is not null) root.transform.SetParent(parent, worldPositionStays);
-                if (position.HasValue) root.transform.position = position.Value;
-                if (rotation.HasValue) root.transform.rotation = rotation.Value;
             }
             finally { s_deferAwake--; }
             AwakeIfLive(root);
@@ -244,7 +239,7 @@ namespace UnityEngine
 
         static GameObject CloneTree(GameObject src, Transform parent, Dictionary<object, object> map)
         {
-            var go = new GameObject(src.m_name) { tag = src.tag, layer = src.layer, m_activeSelf = src.m_activeSelf };
+            var go = new GameObject(src.m_name) { tag = src.tag, m_activeSelf = src.m_activeSelf };
             Transform st = src.transform, t = go.transform;
             t.m_localPosition = st.m_localPosition; t.m_localRotation = st.m_localRotation; t.m_localScale = st.m_localScale;
             ((RectTransform)t).sizeDelta = ((RectTransform)st).sizeDelta;

@@ -1,26 +1,13 @@
 // Job 6, the battle: a loss and a win from the lobby to the result and home, and the rules the turns rest on.
-using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Kit;
 
 public class BattleTests
 {
-	static string NewDir() { return Path.Combine(Path.GetTempPath(), "battle-" + Guid.NewGuid().ToString("N")); }
-
-	static GameDataManagement Data { get { return XcSingleton<GameInfoMgr>.Instance.gameData; } }
-
-	/// <summary>From the intro to the lobby (MainScene).</summary>
-	static void ToLobby()
-	{
-		Game.Frames(2);
-		Assert.True(Game.Click("btnStart"));
-		Game.Frames(2);
-	}
-
 	static void StartBattle()
 	{
 		Assert.True(Game.Click("battlelDlg/btnStart"));
@@ -54,7 +41,7 @@ public class BattleTests
 	[Fact]
 	public void BattleFromLobbyToResult()
 	{
-		Game.Setup(NewDir());
+		Setup();
 		UnityEngine.Random.InitState(7);
 		ToLobby();
 
@@ -63,7 +50,7 @@ public class BattleTests
 		long gold = Data.getGold, cash = Data.getCash;
 		StartBattle();
 		UIPlayDlg play = UIPlayDlg.Instance;
-		var openings = Enumerable.Range(1000, 11).Select(i => XcSingleton<TableMgr>.Instance.stringTable.GetText(i)).ToList();
+		var openings = Enumerable.Range(1000, 11).Select(Str).ToList();
 		Assert.Contains(Game.TextOf("UITalkDlg/attachParent/textText"), openings);
 		Assert.False(play.readyDlg.gameObject.activeSelf);
 		Assert.Equal(200, (int)play.quickDlg.equipList[0].invenData.itemIdx);
@@ -83,8 +70,8 @@ public class BattleTests
 		// experience (the score before it) takes the level from 1 to 2.
 		Data.SetScore(4);
 		Data.SetExp(6);
-		XcSingleton<GameInfoMgr>.Instance.invenData.SetItem(new InvenData(0, 3, 1, 1));
-		XcSingleton<GameInfoMgr>.Instance.invenData.SetItem(new InvenData(1, 102, 1, 1));
+		Inven.SetItem(new InvenData(0, 3, 1, 1));
+		Inven.SetItem(new InvenData(1, 102, 1, 1));
 		StartBattle();
 		play = UIPlayDlg.Instance;
 		// Escape toggles the pause; its restart closes it.
@@ -124,7 +111,7 @@ public class BattleTests
 	[Fact]
 	public void TurnRules()
 	{
-		Game.Setup(NewDir());
+		Setup();
 		UnityEngine.Random.InitState(11);
 		ToLobby();
 		StartBattle();
@@ -165,7 +152,7 @@ public class BattleTests
 	[Fact]
 	public void WeightedBookChoice()
 	{
-		Game.Setup(NewDir());
+		Setup();
 		UnityEngine.Random.InitState(3);
 		Assert.Equal(2, MathUtil.GetRandomRate(new List<int> { 0, 0 }));
 		int[] count = new int[4];
@@ -224,7 +211,7 @@ public class BattleTests
 		Assert.Equal(new[] { "2msg", "2end", "1enter", "1msg", "1update" }, log);
 
 		// The mover steps speed x deltaTime toward the target and snaps onto it without overshooting.
-		Game.Setup(NewDir());
+		Setup();
 		Game.Frames(1);	// deltaTime 1/30
 		var mover = new TargetMover();
 		mover.SetPos(Vector3.zero);

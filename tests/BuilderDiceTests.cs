@@ -1,31 +1,21 @@
 // Jobs 12 (the builder plots) and 13 (the dice game), played through the example's scenes, and the rules they rest on.
 using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Kit;
 
 public class BuilderDiceTests
 {
-	static GameInfoMgr Info => XcSingleton<GameInfoMgr>.Instance;
 	static RandomGameLogicMgr Logic => MonoSingletonBase<RandomGameLogicMgr>.Instance;
-	static string Str(int index) => XcSingleton<TableMgr>.Instance.stringTable.GetText(index);
-	static bool Shown(string name) => Game.Find(name).activeInHierarchy;
+	static bool Shown(string name) => Game.Find(name).activeInHierarchy;	// unlike Kit.Shown, a missing object throws
 
 	/// <summary>A fresh game on the main scene; then the builder or the dice scene when named.</summary>
 	static void NewGame(params string[] clicks)
 	{
-		Game.Setup(Path.Combine(Path.GetTempPath(), "builderdice-" + Guid.NewGuid().ToString("N")));
-		Game.Frames(2);
-		Press("btnStart");
+		ToMain();
 		foreach (string c in clicks)
-			Press(c);
-	}
-
-	static void Press(string name)
-	{
-		Assert.True(Game.Click(name), name);
-		Game.Frames(2);
+			Click(c);
 	}
 
 	/// <summary>Moves a plot's start back by that many seconds, as if they had passed on the clock.</summary>
@@ -41,42 +31,42 @@ public class BuilderDiceTests
 		Assert.Equal("0/2", Game.TextOf("textWorker"));
 
 		// Wood on plot 0 and stone on plot 1: 10 gold each, 30 minutes, both workers busy.
-		Press("builderList0/btnClick");
-		Press("slotlist0/btnClick");
-		Press("builderList1/btnClick");
-		Press("slotlist1/btnClick");
-		Assert.Equal(80, Info.gameData.getGold);
+		Click("builderList0/btnClick");
+		Click("slotlist0/btnClick");
+		Click("builderList1/btnClick");
+		Click("slotlist1/btnClick");
+		Assert.Equal(80, Data.getGold);
 		Assert.Equal("2/2", Game.TextOf("textWorker"));
 		Assert.Equal("00:30:00", Game.TextOf("builderList0/completeTime/textTime"));
 		Assert.True(Shown("builderList1/stone/startObj"));
 
 		// A building plot opens the remove popup, not the build popup.
-		Press("builderList0/btnClick");
+		Click("builderList0/btnClick");
 		Assert.True(Shown("housePopup"));
 		Assert.False(Shown("builderpopup"));
-		Press("housePopup/btnClose");
+		Click("housePopup/btnClose");
 
 		// Half an hour on: each gives its item with the toast and empties.
 		Age(0, 1800);
 		Age(1, 1800);
 		Game.Frames(2);
 		Assert.False(Shown("builderList0/completeTime"));
-		Press("builderList0/btnClick");
+		Click("builderList0/btnClick");
 		Assert.True(Shown("UIBuilderDlg/reward"));
 		Assert.Equal("1", Game.TextOf("reward/textCost"));
-		Press("builderList1/btnClick");
-		Assert.Equal(1, Info.invenData.GetItemCount(1000));
-		Assert.Equal(1, Info.invenData.GetItemCount(1001));
+		Click("builderList1/btnClick");
+		Assert.Equal(1, Inven.GetItemCount(1000));
+		Assert.Equal(1, Inven.GetItemCount(1001));
 		Assert.True(Shown("builderList0/defaultObject"));
 		Assert.False(Shown("builderpopup"));
 		Assert.Equal("0/2", Game.TextOf("textWorker"));
 
 		// A house takes 10 wood and 10 stone and 3 hours; then it holds 500 gold every 3 hours.
-		Info.invenData.AddItem(1000, 9);
-		Info.invenData.AddItem(1001, 9);
-		Press("builderList0/btnClick");
-		Press("slotlist2/btnClick");
-		Assert.Equal(0, Info.invenData.GetItemCount(1000) + Info.invenData.GetItemCount(1001));
+		Inven.AddItem(1000, 9);
+		Inven.AddItem(1001, 9);
+		Click("builderList0/btnClick");
+		Click("slotlist2/btnClick");
+		Assert.Equal(0, Inven.GetItemCount(1000) + Inven.GetItemCount(1001));
 		Assert.Equal("03:00:00", Game.TextOf("builderList0/completeTime/textTime"));
 		Age(0, 10800);
 		Game.Frames(2);
@@ -85,26 +75,26 @@ public class BuilderDiceTests
 		Age(0, 10800);
 		Game.Frames(2);
 		Assert.True(Shown("builderList0/housecomplete"));
-		Press("builderList0/btnClick");
-		Assert.Equal(580, Info.gameData.getGold);
+		Click("builderList0/btnClick");
+		Assert.Equal(580, Data.getGold);
 		Assert.Equal("500", Game.TextOf("reward/textCost"));
 		Assert.False(Shown("builderList0/housecomplete"));
 		Game.Click("builderpopup/btnClose");
 
 		// Remove asks first; OK empties the plot.
-		Press("builderList0/btnClick");
-		Press("housePopup/btnDelete");
-		Assert.Equal(Str(37), Game.TextOf("MsgBox(Clone)/text"));
-		Press("btnOk");
+		Click("builderList0/btnClick");
+		Click("housePopup/btnDelete");
+		Assert.Equal(Str(37), MsgText);
+		Click("btnOk");
 		Assert.True(Shown("builderList0/defaultObject"));
 
 		// A plot building when the player leaves is there on return and in the save.
-		Press("builderList2/btnClick");
-		Press("slotlist1/btnClick");
-		Press("UIBuilderDlg/btnClose");
+		Click("builderList2/btnClick");
+		Click("slotlist1/btnClick");
+		Click("UIBuilderDlg/btnClose");
 		Assert.Equal("MainScene", UnityHost.CurrentScene);
-		Press("UIMainDlg/btnShop");
-		Press("btnBuilder");
+		Click("UIMainDlg/btnShop");
+		Click("btnBuilder");
 		Assert.True(Shown("builderList2/stone/startObj"));
 		Assert.Equal("1/2", Game.TextOf("textWorker"));
 		var saved = new BuilderManagement();
@@ -118,37 +108,37 @@ public class BuilderDiceTests
 	public void Builder_Refusals_WorkerCapGoldAndItems()
 	{
 		NewGame("UIMainDlg/btnShop", "btnBuilder");
-		Info.gameData.SetGold(20);
-		Press("builderList0/btnClick");
-		Press("slotlist0/btnClick");
-		Press("builderList1/btnClick");
-		Press("slotlist1/btnClick");
+		Data.SetGold(20);
+		Click("builderList0/btnClick");
+		Click("slotlist0/btnClick");
+		Click("builderList1/btnClick");
+		Click("slotlist1/btnClick");
 
 		// A third job while two are building: string 38, even before the house's items are counted.
-		Press("builderList2/btnClick");
-		Press("slotlist2/btnClick");
-		Assert.Equal(Str(38), Game.TextOf("MsgBox(Clone)/text"));
-		Press("btnCenterOk");
+		Click("builderList2/btnClick");
+		Click("slotlist2/btnClick");
+		Assert.Equal(Str(38), MsgText);
+		Click("btnCenterOk");
 
 		// One worker free but no gold: the gold tab, nothing built.
 		Age(0, 1800);
 		Game.Frames(2);
-		Press("builderList0/btnClick");
-		Press("builderList2/btnClick");
-		Press("slotlist0/btnClick");
+		Click("builderList0/btnClick");
+		Click("builderList2/btnClick");
+		Click("slotlist0/btnClick");
 		Assert.True(Shown("UIInappDlg(Clone)/goldShopDlg"));
 		Assert.False(Shown("UIInappDlg(Clone)/cashShopDlg"));
 		Assert.Equal(eBUILDER_TYPE.none, Info.builderData.GetItem(2).type);
-		Press("UIInappDlg(Clone)/btnClose");
+		Click("UIInappDlg(Clone)/btnClose");
 
 		// A house short of wood: string 36, no item taken.
-		Info.invenData.AddItem(1000, 8);
-		Info.invenData.AddItem(1001, 10);
-		Press("builderList2/btnClick");
-		Press("slotlist2/btnClick");
-		Assert.Equal(Str(36), Game.TextOf("MsgBox(Clone)/text"));
-		Assert.Equal(9, Info.invenData.GetItemCount(1000));
-		Assert.Equal(10, Info.invenData.GetItemCount(1001));
+		Inven.AddItem(1000, 8);
+		Inven.AddItem(1001, 10);
+		Click("builderList2/btnClick");
+		Click("slotlist2/btnClick");
+		Assert.Equal(Str(36), MsgText);
+		Assert.Equal(9, Inven.GetItemCount(1000));
+		Assert.Equal(10, Inven.GetItemCount(1001));
 		Assert.Equal(eBUILDER_TYPE.none, Info.builderData.GetItem(2).type);
 		Assert.Empty(UnityHost.Exceptions);
 	}
@@ -202,50 +192,50 @@ public class BuilderDiceTests
 	public void Dice_WinPaysAndRaisesStage_LossSpendsLife_NoLifeStartsOver()
 	{
 		NewGame();
-		Info.gameData.SetExp(10);
-		Info.gameData.randomhp = 2;
-		Press("btnRandom");
+		Data.SetExp(10);
+		Data.randomhp = 2;
+		Click("btnRandom");
 		Assert.Equal("RandomGameScene", UnityHost.CurrentScene);
 		Assert.Equal(Str(21), Game.TextOf("UITalkDlg/attachParent/textText"));
 		Assert.Equal(2, Logic.hp);
 
 		// Stage 1: the player rolls higher, runs, strikes once, and is paid.
-		long gold = Info.gameData.getGold, cash = Info.gameData.getCash;
+		long gold = Data.getGold, cash = Data.getCash;
 		UnityEngine.Random.InitState(SeedWin);
-		Press("btnClick_1");
+		Click("btnClick_1");
 		Assert.True(int.Parse(Game.TextOf("playerNumber/attachParent/textText")) > int.Parse(Game.TextOf("monsterNumber/attachParent/textText")));
 		Assert.False(Shown("btnClick_1"));
 		Game.Wait(4);
-		Assert.InRange(Info.gameData.getGold - gold + (Info.gameData.getCash - cash) * 100, 10, 100);
+		Assert.InRange(Data.getGold - gold + (Data.getCash - cash) * 100, 10, 100);
 		Assert.Equal("stage.2", Game.TextOf("textState"));
 		Assert.True(Shown("btnClick_1"));
 		var saved = new GameDataManagement();
 		saved.Load();
-		Assert.Equal(Info.gameData.getGold, saved.getGold);
-		gold = Info.gameData.getGold;
+		Assert.Equal(Data.getGold, saved.getGold);
+		gold = Data.getGold;
 
 		// The monster rolls higher: the player falls and a life is spent.
 		UnityEngine.Random.InitState(SeedLoss);
-		Press("btnClick_1");
+		Click("btnClick_1");
 		Game.Wait(4);
 		Assert.Equal(1, Logic.hp);
 		Assert.Equal(0.5f, Game.Get<Image>("hpBar").fillAmount);
 		Assert.Equal("stage.2", Game.TextOf("textState"));
-		Assert.Equal(gold, Info.gameData.getGold);
+		Assert.Equal(gold, Data.getGold);
 
 		// The last life: the failed dialog, and the run starts over at stage 1 with full lives.
 		UnityEngine.Random.InitState(SeedLoss);
-		Press("btnClick_1");
+		Click("btnClick_1");
 		Game.Wait(4);
 		Assert.True(Shown("UIRandomPlayDlg/failed"));
 		Assert.Equal(string.Format(Str(32), 50), Game.TextOf("failed/textDest"));
 		Assert.Equal("stage.1", Game.TextOf("textState"));
 		Assert.Equal(2, Logic.hp);
-		Press("failed/btnReset");
+		Click("failed/btnReset");
 		Assert.False(Shown("UIRandomPlayDlg/failed"));
 		Assert.True(Shown("btnClick_1"));
 
-		Press("UIRandomPlayDlg/btnPause");
+		Click("UIRandomPlayDlg/btnPause");
 		Assert.Equal("MainScene", UnityHost.CurrentScene);
 		Assert.Empty(UnityHost.Exceptions);
 	}
@@ -254,25 +244,25 @@ public class BuilderDiceTests
 	public void Dice_LivesCostAndLevelGate_TieRollsAgain()
 	{
 		NewGame("btnRandom");
-		GameDataManagement data = Info.gameData;
-		Press("btnHpOpen");
+		GameDataManagement data = Data;
+		Click("btnHpOpen");
 		Assert.Equal("1/1", Game.TextOf("textHplevel"));
 		Assert.Equal("100", Game.TextOf("textHpNeedgold"));
 
 		// At the player's level no more lives are sold (string 33).
-		Press("btnHpUp");
-		Assert.Equal(Str(33), Game.TextOf("MsgBox(Clone)/text"));
+		Click("btnHpUp");
+		Assert.Equal(Str(33), MsgText);
 		Assert.Equal(100, data.getGold);
-		Press("btnCenterOk");
+		Click("btnCenterOk");
 
 		// Level 2: short of the price opens the gold tab; with it, a life costs lives x 100.
 		data.SetExp(10);
 		data.SetGold(99);
-		Press("btnHpUp");
+		Click("btnHpUp");
 		Assert.True(Shown("UIInappDlg(Clone)/goldShopDlg"));
-		Press("UIInappDlg(Clone)/btnClose");
+		Click("UIInappDlg(Clone)/btnClose");
 		data.SetGold(100);
-		Press("btnHpUp");
+		Click("btnHpUp");
 		Assert.Equal(0, data.getGold);
 		Assert.Equal("2/2", Game.TextOf("textHplevel"));
 		Assert.Equal("200", Game.TextOf("textHpNeedgold"));
@@ -281,7 +271,7 @@ public class BuilderDiceTests
 		Logic.stage_level = 2;
 		Vector3 user = Logic.user.transform.position, monster = Logic.monster.transform.position;
 		UnityEngine.Random.InitState(SeedTie);
-		Press("btnClick_1");
+		Click("btnClick_1");
 		Assert.Equal(Game.TextOf("playerNumber/attachParent/textText"), Game.TextOf("monsterNumber/attachParent/textText"));
 		Game.Wait(4);
 		Assert.Equal((user, monster), (Logic.user.transform.position, Logic.monster.transform.position));

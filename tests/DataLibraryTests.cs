@@ -6,21 +6,10 @@ using System.Reflection;
 using System.Xml;
 using UnityEngine;
 using Xunit;
+using static Kit;
 
 public class DataLibraryTests
 {
-	static string NewDir() { return Directory.CreateTempSubdirectory("game-test").FullName; }
-
-	static GameInfoMgr Info { get { return XcSingleton<GameInfoMgr>.Instance; } }
-
-	static void Start(string saveDir)
-	{
-		Game.Setup(saveDir);
-		Game.Frames(2);
-		Assert.True(Game.Click("btnStart"));
-		Game.Frames(2);
-	}
-
 	static void SpendPoint(string stat)
 	{
 		Assert.True(Game.Click("btnLevel"));
@@ -34,7 +23,7 @@ public class DataLibraryTests
 	public void SavedGameIsThereOnTheNextStartAndTheExportRestoresIt()
 	{
 		string dir = NewDir();
-		Start(dir);
+		ToMain(dir);
 		Assert.Empty(Directory.GetFiles(dir));	// nothing written before a save
 		Assert.Equal("100", Game.TextOf("textGold"));
 		SpendPoint("btnStat_hp");
@@ -48,27 +37,27 @@ public class DataLibraryTests
 			foreach (string file in new[] { f, f + "_1" })
 				Assert.DoesNotContain("version", File.ReadAllText(Path.Combine(dir, file + ".bytes")));
 		// The gold is held mixed with a key, not as written.
-		object gold = typeof(GameDataManagement).GetField("m_gold", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Info.gameData);
+		object gold = typeof(GameDataManagement).GetField("m_gold", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Data);
 		Assert.DoesNotContain(90L, gold.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Select(f => f.GetValue(gold)));
 		Assert.Empty(UnityHost.Exceptions);
 
-		Start(dir);	// the next start
+		ToMain(dir);	// the next start
 		Assert.Equal("90", Game.TextOf("textGold"));
 		Assert.True(Game.Click("btnLevel"));
 		Game.Frames(2);
 		Assert.Equal("2", Game.TextOf("textStat_hp"));
 		Assert.Equal(eBUILDER_TYPE.wood, Info.builderData.GetItem(0).type);
-		Assert.Equal(100, (int)Info.invenData.GetEquip_invenData(1).itemIdx);
+		Assert.Equal(100, (int)Inven.GetEquip_invenData(1).itemIdx);
 
 		string export = Info.GetData();
 		Assert.DoesNotContain("gold", export);
-		Start(NewDir());
-		Assert.Equal(1L, Info.gameData.getHp);
+		ToMain();
+		Assert.Equal(1L, Data.getHp);
 		Info.SetData(export);
-		Assert.Equal(90L, Info.gameData.getGold);
-		Assert.Equal(2L, Info.gameData.getHp);
+		Assert.Equal(90L, Data.getGold);
+		Assert.Equal(2L, Data.getHp);
 		Assert.Equal(eBUILDER_TYPE.wood, Info.builderData.GetItem(0).type);
-		Assert.Equal(1, (int)Info.invenData.GetEquip_invenData(0).itemIdx);
+		Assert.Equal(1, (int)Inven.GetEquip_invenData(0).itemIdx);
 		Assert.Empty(UnityHost.Exceptions);
 	}
 
@@ -76,24 +65,24 @@ public class DataLibraryTests
 	public void DamagedSaveFallsBackToTheBackupThenTheDefaultsAndBadValuesToDefaults()
 	{
 		string dir = NewDir();
-		Start(dir);
+		ToMain(dir);
 		SpendPoint("btnStat_attack");
 		File.WriteAllText(Path.Combine(dir, "gamedata.bytes"), "damaged");
-		Start(dir);
-		Assert.Equal(2L, Info.gameData.getAttack);	// from the backup
+		ToMain(dir);
+		Assert.Equal(2L, Data.getAttack);	// from the backup
 		File.WriteAllText(Path.Combine(dir, "gamedata_1.bytes"), "damaged");
 		File.Delete(Path.Combine(dir, "gamedata.bytes"));
-		Start(dir);
-		Assert.Equal(1L, Info.gameData.getAttack);
-		Assert.Equal(100L, Info.gameData.getGold);
-		Assert.Equal(5L, Info.gameData.getCash);
+		ToMain(dir);
+		Assert.Equal(1L, Data.getAttack);
+		Assert.Equal(100L, Data.getGold);
+		Assert.Equal(5L, Data.getCash);
 
 		// Converter: numbers from strings, the default for a missing key or a value that does not convert; enums by name.
-		Info.gameData.SetData(new Dictionary<string, object> { ["gold"] = "250", ["cash"] = "lots", ["exp"] = 30L, ["stat_hp"] = null });
-		Assert.Equal(250L, Info.gameData.getGold);
-		Assert.Equal(5L, Info.gameData.getCash);
-		Assert.Equal(3, Info.gameData.getLevel);	// 30 exp: 10 for level 2, 20 more for 3
-		Assert.Equal(1L, Info.gameData.getHp);
+		Data.SetData(new Dictionary<string, object> { ["gold"] = "250", ["cash"] = "lots", ["exp"] = 30L, ["stat_hp"] = null });
+		Assert.Equal(250L, Data.getGold);
+		Assert.Equal(5L, Data.getCash);
+		Assert.Equal(3, Data.getLevel);	// 30 exp: 10 for level 2, 20 more for 3
+		Assert.Equal(1L, Data.getHp);
 		Info.builderData.SetData(new Dictionary<string, object> { ["count"] = "2", ["inven_type_0"] = "STONE", ["inven_state_0"] = "nonsense", ["inven_type_1"] = "" });
 		Assert.Equal(eBUILDER_TYPE.stone, Info.builderData.GetItem(0).type);
 		Assert.Equal(eBUILDER_STATE.start, Info.builderData.GetItem(0).state);
@@ -104,7 +93,7 @@ public class DataLibraryTests
 	[Fact]
 	public void ImportRemakesThePackedTablesThatLoadReads()
 	{
-		Game.Setup(NewDir());
+		Setup();
 		string root = NewDir(), table = Path.Combine(Game.RepoRoot, "Assets", "Resources", "Table");
 		File.Copy(Path.Combine(Game.RepoRoot, "data.xls"), Path.Combine(root, "data.xls"));
 		Directory.CreateDirectory(Path.Combine(root, "Assets"));
@@ -127,7 +116,7 @@ public class DataLibraryTests
 	[Fact]
 	public void SheetsMatchByNameIgnoringCaseAndStringsFollowTheLanguage()
 	{
-		Game.Setup(NewDir());
+		Setup();
 		TableMgr tables = XcSingleton<TableMgr>.Instance;
 		tables.CheckLoad();
 		var before = new object[] { tables.stringTable, tables.itemTable, tables.stageTable, tables.etcTable, tables.itemShopTable };
@@ -171,7 +160,7 @@ public class DataLibraryTests
 	[Fact]
 	public void XmlIsWrittenUnderResourcesAndParsedByType()
 	{
-		Game.Setup(NewDir());
+		Setup();
 		Application.dataPath = NewDir();
 		Directory.CreateDirectory(Application.dataPath + "/Resources");
 		Doc doc = new Doc();
@@ -199,7 +188,7 @@ public class DataLibraryTests
 	[Fact]
 	public void ResourcesAttachFindToggleAndPoolObjects()
 	{
-		Game.Setup(NewDir());
+		Setup();
 		Game.Frames(2);
 		Transform parent = new GameObject("parent").transform;
 		parent.localPosition = new Vector3(5, 0, 0);
@@ -260,7 +249,7 @@ public class DataLibraryTests
 	[Fact]
 	public void MoversFollowTheirPaths()
 	{
-		Game.Setup(NewDir());
+		Setup();
 		Game.Frames(1);
 		DirectionMover dir = new DirectionMover();
 		dir.SetOrgMoveSpeed(3f);
@@ -301,7 +290,7 @@ public class DataLibraryTests
 	[Fact]
 	public void UiPartsTabsTextsListsCoolTimeAndDrag()
 	{
-		Start(NewDir());
+		ToMain();
 		Assert.True(Game.Click("battlelDlg/btnOption"));
 		Game.Frames(2);
 		UITabMenuDlg tabs = Game.Get<UITabMenuDlg>("tabMenu");
@@ -324,7 +313,7 @@ public class DataLibraryTests
 
 		Assert.True(Game.Click("UIMainDlg/btnGold"));
 		Game.Frames(2);
-		Assert.Equal(XcSingleton<TableMgr>.Instance.stringTable.GetText(28), Game.TextOf("toggleCash/label/textDest"));
+		Assert.Equal(Str(28), Game.TextOf("toggleCash/label/textDest"));
 
 		Assert.True(Game.Click("UIMainDlg/btnShop"));
 		Assert.True(Game.Click("btnBuilder"));

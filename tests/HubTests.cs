@@ -1,29 +1,17 @@
 // Jobs 1-5 and 14 of the design (intro, main hub, header and wallet, stat points, battle lobby, character
 // select), played through the example's scenes, plus the rules they rest on.
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Analytics;
 using UnityEngine.UI;
 using Xunit;
+using static Kit;
 
 public class HubTests
 {
-	static GameDataManagement Data => XcSingleton<GameInfoMgr>.Instance.gameData;
-
-	static string Intro()
-	{
-		string dir = Path.Combine(Path.GetTempPath(), "hubtest-" + Path.GetRandomFileName());
-		Game.Setup(dir);
-		return dir;
-	}
-
 	static void ToMain()
 	{
-		Intro();
-		Game.Frames(2);
-		Assert.True(Game.Click("UIIntroDlg/btnStart"));
-		Game.Frames(2);
+		Kit.ToMain();
 		Assert.Equal("MainScene", UnityHost.CurrentScene);
 	}
 
@@ -32,8 +20,6 @@ public class HubTests
 		UnityHost.LoadScene(scene);
 		Game.Frames(2);
 	}
-
-	static bool Active(string name) { return Game.Find(name)?.activeInHierarchy ?? false; }
 
 	// The top-up dialog's open tab: its toggle on and its panel shown.
 	static string Tab()
@@ -49,9 +35,9 @@ public class HubTests
 	[Fact]
 	public void Intro_LoadsStartsServicesAndOpensMain()
 	{
-		Intro();
+		Setup();
 		// Login opened the loading image, and the answer (given at once here) closed it at the frame's end.
-		Assert.True(Active("Canvas/LoadingImg(Clone)"));
+		Assert.True(Shown("Canvas/LoadingImg(Clone)"));
 		Game.Frames(2);
 		Assert.Null(Game.Find("Canvas/LoadingImg(Clone)"));
 		Assert.True(Social.localUser.authenticated);
@@ -59,13 +45,13 @@ public class HubTests
 
 		Assert.Equal(100, Data.getGold);
 		Assert.Equal(5, Data.getCash);
-		InvenManagement inven = XcSingleton<GameInfoMgr>.Instance.invenData;
+		InvenManagement inven = Inven;
 		Assert.Equal(new[] { 1, 100, 200 }, Enumerable.Range(0, 3).Select(i => (int)inven.GetEquip_invenData(i).itemIdx));
 
 		Assert.True(Game.Click("btnLanguage"));
 		Game.Frames(1);
-		Assert.Equal(XcSingleton<TableMgr>.Instance.stringTable.GetText(10000), Game.TextOf("MsgBox(Clone)/text"));
-		Assert.False(string.IsNullOrEmpty(Game.TextOf("MsgBox(Clone)/text")));
+		Assert.Equal(Str(10000), MsgText);
+		Assert.False(string.IsNullOrEmpty(MsgText));
 		Assert.True(Game.Click("btnCenterOk"));
 		Game.Frames(1);
 		Assert.Null(Game.Find("MsgBox(Clone)"));
@@ -85,8 +71,8 @@ public class HubTests
 		{
 			Assert.True(Game.Click("UIMainDlg/" + button));
 			Game.Frames(1);
-			Assert.All(panels, p => Assert.Equal(p == shown, Active("UIMainDlg/" + p)));
-			Assert.False(Active("UIMainDlg/combinDlg"));
+			Assert.All(panels, p => Assert.Equal(p == shown, Shown("UIMainDlg/" + p)));
+			Assert.False(Shown("UIMainDlg/combinDlg"));
 		}
 
 		Assert.True(Game.Click("UIMainDlg/btnGold"));
@@ -96,13 +82,13 @@ public class HubTests
 
 		Assert.True(Game.Click("btnOption"));
 		Game.Frames(1);
-		Assert.True(Active("UIMainDlg/optionDlg"));
+		Assert.True(Shown("UIMainDlg/optionDlg"));
 		Game.Key(KeyCode.Escape);
-		Assert.False(Active("UIMainDlg/optionDlg"));
+		Assert.False(Shown("UIMainDlg/optionDlg"));
 		Assert.Null(Game.Find("MsgBox(Clone)"));
 
 		Game.Key(KeyCode.Escape);
-		Assert.Equal(XcSingleton<TableMgr>.Instance.stringTable.GetText((int)eSTRING_TABLE.LEAVE_ASK), Game.TextOf("MsgBox(Clone)/text"));
+		Assert.Equal(Str((int)eSTRING_TABLE.LEAVE_ASK), MsgText);
 		Game.Key(KeyCode.Escape);
 		Game.Frames(1);
 		Assert.Null(Game.Find("MsgBox(Clone)"));
@@ -116,13 +102,13 @@ public class HubTests
 		ToMain();
 		Assert.Equal("100", Game.TextOf("UICommonDlg/textGold"));
 		Assert.Equal("Lv.1", Game.TextOf("UICommonDlg/textLevel"));
-		Assert.True(Active("UICommonDlg/levle_alarm"));
+		Assert.True(Shown("UICommonDlg/levle_alarm"));
 
 		Data.AddGold(1234467);
 		Data.AddCash(10);
 		Data.SetExp(35);		// level 3, 5 of 30
-		XcSingleton<GameInfoMgr>.Instance.invenData.AddItem(eRESOURCE_ITEM.RESOURCE_ITEM_WOOD, 4);
-		XcSingleton<GameInfoMgr>.Instance.invenData.AddItem(eRESOURCE_ITEM.RESOURCE_ITEM_STONE, 2);
+		Inven.AddItem(eRESOURCE_ITEM.RESOURCE_ITEM_WOOD, 4);
+		Inven.AddItem(eRESOURCE_ITEM.RESOURCE_ITEM_STONE, 2);
 		Data.stat_attack += 3;	// every point spent
 		Game.Frames(1);
 		Assert.Equal("1,234,567", Game.TextOf("UICommonDlg/textGold"));
@@ -131,11 +117,11 @@ public class HubTests
 		Assert.Equal(5f / 30f, Game.Get<Image>("UICommonDlg/imageLevel").fillAmount, 3);
 		Assert.Equal("4", Game.TextOf("UICommonDlg/textWood"));
 		Assert.Equal("2", Game.TextOf("UICommonDlg/textStone"));
-		Assert.False(Active("UICommonDlg/levle_alarm"));
+		Assert.False(Shown("UICommonDlg/levle_alarm"));
 
 		Assert.True(Game.Click("UICommonDlg/btnLevel"));
 		Game.Frames(1);
-		Assert.True(Active("UIStatPopupDlg(Clone)"));
+		Assert.True(Shown("UIStatPopupDlg(Clone)"));
 		Assert.True(Game.Click("UIStatPopupDlg(Clone)/btnClose"));
 		Assert.True(Game.Click("UICommonDlg/btnGold"));
 		Assert.Equal("gold", Tab());
@@ -168,7 +154,7 @@ public class HubTests
 		Assert.Equal("2", Game.TextOf("UIStatPopupDlg(Clone)/textStat_have"));
 		Assert.True(Game.Click("UIStatPopupDlg(Clone)/btnStat_attack"));
 		Assert.Equal("2", Game.TextOf("UIStatPopupDlg(Clone)/textStat_attack"));
-		Assert.True(Active("UIStatPopupDlg(Clone)/btnStat_hp"));
+		Assert.True(Shown("UIStatPopupDlg(Clone)/btnStat_hp"));
 		Assert.True(Game.Click("UIStatPopupDlg(Clone)/btnClose"));
 
 		Assert.True(Game.Click("UIMainDlg/btnMake"));
@@ -177,7 +163,7 @@ public class HubTests
 		Assert.True(Game.Click("makeDlg/btnStat_Defence"));
 		Assert.Equal("2", Game.TextOf("makeDlg/textStat_defence"));
 		Assert.Equal("0", Game.TextOf("makeDlg/textStat_have"));
-		Assert.False(Active("makeDlg/btnStat_attack") || Active("makeDlg/btnStat_Defence") || Active("makeDlg/btnStat_hp"));
+		Assert.False(Shown("makeDlg/btnStat_attack") || Shown("makeDlg/btnStat_Defence") || Shown("makeDlg/btnStat_hp"));
 
 		// Both raises are in the save.
 		GameDataManagement saved = new GameDataManagement();
@@ -194,7 +180,7 @@ public class HubTests
 			new[] { "textScore", "textBestScore", "textRank", "textMaxStageIdx" }.Select(t => Game.TextOf("battlelDlg/" + t)));
 		// Stage 1's monster: its gear plus the stage's base values, and its one book.
 		Assert.Equal(new[] { "6", "2", "20" }, new[] { "textAttack", "textDefence", "textHp" }.Select(t => Game.TextOf("monsterShowStat/statParent/" + t)));
-		Assert.Equal(new[] { true, false, false }, Enumerable.Range(0, 3).Select(i => Active("monsterShowStat/books" + i + "/chiled")));
+		Assert.Equal(new[] { true, false, false }, Enumerable.Range(0, 3).Select(i => Shown("monsterShowStat/books" + i + "/chiled")));
 
 		foreach (string b in new[] { "btnRank", "btnAchievement", "btnMisstion", "btnFacebook", "btnOption" })
 			Assert.True(Game.Click("battlelDlg/" + b));
@@ -233,7 +219,7 @@ public class HubTests
 		Data.SetExp(29);		// level 2
 		Assert.True(Game.Click("UIRandDlg/btnEnter"));
 		Game.Frames(1);
-		Assert.Equal("level need 3", Game.TextOf("MsgBox(Clone)/text"));
+		Assert.Equal("level need 3", MsgText);
 		Assert.Equal("MainScene", UnityHost.CurrentScene);
 
 		Data.SetExp(30);

@@ -1,34 +1,13 @@
 // Jobs 7-11 of the design (equipment, strengthening, shop, top-up dialog, inventory panel and slots), played
 // through the example's scenes, plus the rules they rest on: InvenManagement, prices, the grades at +1 and +12.
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
+using static Kit;
 
 public class ItemTests
 {
-	static InvenManagement Inven => XcSingleton<GameInfoMgr>.Instance.invenData;
-	static GameDataManagement Data => XcSingleton<GameInfoMgr>.Instance.gameData;
-	static string Str(int i) => XcSingleton<TableMgr>.Instance.stringTable.GetText(i);
-
-	static string ToMain(string dir = null)
-	{
-		dir = dir ?? Path.Combine(Path.GetTempPath(), "itemtest-" + Path.GetRandomFileName());
-		Game.Setup(dir);
-		Game.Frames(2);
-		Click("UIIntroDlg/btnStart");
-		return dir;
-	}
-
-	static void Click(string name)
-	{
-		Assert.True(Game.Click(name), name);
-		Game.Frames(2);
-	}
-
-	static bool Shown(string name) => Game.Find(name)?.activeInHierarchy ?? false;
-
 	// The items the list's shown slots hold.
 	static int[] Listed(string list) => Game.All()
 		.Where(go => go.activeInHierarchy && Game.PathOf(go).Contains(list + "/") && null != go.GetComponent<UIInvenSlot>()
@@ -41,7 +20,7 @@ public class ItemTests
 	// The message box's text; it is closed by its OK.
 	static string Msg()
 	{
-		string text = Game.TextOf("MsgBox(Clone)/text");
+		string text = MsgText;
 		Click(Shown("MsgBox(Clone)/btnCenterOk") ? "btnCenterOk" : "btnOk");
 		return text;
 	}
@@ -348,7 +327,7 @@ public class ItemTests
 	[Fact]
 	public void Inven_StacksFillsEquipsAndCountsRevivals()
 	{
-		Game.Setup(Path.Combine(Path.GetTempPath(), "itemtest-" + Path.GetRandomFileName()));
+		Setup();
 		var inv = new InvenManagement();
 		inv.Init();
 		inv.AddItem(1000, 3);
@@ -392,7 +371,7 @@ public class ItemTests
 	[Fact]
 	public void Prices_SellAndStrengthenByGrade()
 	{
-		Game.Setup(Path.Combine(Path.GetTempPath(), "itemtest-" + Path.GetRandomFileName()));
+		Setup();
 		ItemRecord leather = XcSingleton<TableMgr>.Instance.itemTable.GetRecord(2);
 		Assert.Equal(600, Define.GetStgNeedGold(leather, 3));
 		Assert.Equal(150, Define.GetStgSellCost(leather, 3));

@@ -71,12 +71,8 @@ public class UIInvenSlotGroup : UIListItem
         XcSingleton<GameInfoMgr>.Instance.invenData.SetInvenSlotCount(XcSingleton<GameInfoMgr>.Instance.invenData.getInvenSlotCount + 1);
         XcSingleton<GameInfoMgr>.Instance.Save();
 
-        // The row sits under the list's attach point; the list refreshes every row's lock.
-        Transform t = transform;
-        while (null != t && null == t.GetComponent<UIInvenListDlg>())
-            t = t.parent;
-        if (null != t)
-            t.GetComponent<UIInvenListDlg>().ResetListItemData_Lock();
+        // The row sits under the list, which refreshes every row's lock.
+        GetComponentInParent<UIInvenListDlg>().ResetListItemData_Lock();
     }
     //======================//
 

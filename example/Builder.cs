@@ -6,7 +6,7 @@ using System.Reflection;
 using UnityEngine;
 
 /// <summary>
-/// Builds an object with a component; every serialized reference field (public or [SerializeField], of a
+/// Builds an object with a component; every serialized reference field (public, of a
 /// GameObject or Component type, or an array/list of them) gets a child named after the field (array
 /// elements: name + index) carrying that type, and project components are built the same way in turn.
 /// Fields are keyed "Type.field" (the component's type, else the declaring type).
@@ -99,7 +99,7 @@ public static class Builder
 		for (Type t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
 			foreach (FieldInfo f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 			{
-				if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsDefined(typeof(NonSerializedAttribute)))
+				if (!f.IsPublic || f.IsDefined(typeof(NonSerializedAttribute)))
 					continue;
 				string key = c.GetType().Name + "." + f.Name, baseKey = t.Name + "." + f.Name;
 				if (Skip.Contains(key) || Skip.Contains(baseKey))

@@ -44,10 +44,10 @@ namespace UnityEngine
 
         public T GetComponent<T>() { foreach (var c in m_components) if (c is T t) return t; return default; }
         public T[] GetComponents<T>() { var l = new List<T>(); foreach (var c in m_components) if (c is T t) l.Add(t); return l.ToArray(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        public T[] GetComponentsInChildren<T>()
         {
             var l = new List<T>();
-            UnityHost.Walk(this, go => { if (includeInactive || go.activeInHierarchy) l.AddRange(go.GetComponents<T>()); });
+            UnityHost.Walk(this, go => { if (go.activeInHierarchy) l.AddRange(go.GetComponents<T>()); });
             return l.ToArray();
         }
 
@@ -68,7 +68,7 @@ namespace UnityEngine
         public string tag { get => m_gameObject.tag; set => m_gameObject.tag = value; }
         public T GetComponent<T>() => m_gameObject.GetComponent<T>();
         public T[] GetComponents<T>() => m_gameObject.GetComponents<T>();
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => m_gameObject.GetComponentsInChildren<T>(includeInactive);
+        public T[] GetComponentsInChildren<T>() => m_gameObject.GetComponentsInChildren<T>();
         public T GetComponentInParent<T>() { for (Transform t = transform; t != null; t = t.parent) { T c = t.GetComponent<T>(); if (c != null) return c; } return default; }
     }
 
@@ -85,8 +85,7 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            var c = new Coroutine { m_owner = this };
-            c.m_stack.Push(routine);
+            var c = new Coroutine { m_owner = this, m_routine = routine };
             UnityHost.s_coroutines.Add(c);
             c.Run();
             return c;
@@ -96,36 +95,19 @@ namespace UnityEngine
     public sealed class Coroutine
     {
         internal MonoBehaviour m_owner;
-        internal readonly Stack<IEnumerator> m_stack = new Stack<IEnumerator>();
+        internal IEnumerator m_routine;
         internal object m_wait;
         internal int m_lastFrame;
         internal bool m_done;
 
-        internal bool Due()
-        {
-            switch (m_wait)
-            {
-                case AsyncOperation op: return op.isDone;
-                case Coroutine c: return c.m_done;
-                default: return true;
-            }
-        }
+        internal bool Due() => m_wait is not AsyncOperation op || op.isDone;
 
-        // Runs until the next yield that waits (nested enumerators are entered and left in place).
+        // Runs until the next yield.
         internal void Run()
         {
-            while (!m_done && m_stack.Count > 0)
-            {
-                IEnumerator e = m_stack.Peek();
-                bool more;
-                try { more = e.MoveNext(); }
-                catch (Exception ex) { Debug.LogException(ex); m_done = true; return; }
-                if (!more) { m_stack.Pop(); continue; }
-                if (e.Current is IEnumerator nested) { m_stack.Push(nested); continue; }
-                m_wait = e.Current; m_lastFrame = Time.frameCount;
-                return;
-            }
-            m_done = true;
+            try { m_done = !m_routine.MoveNext(); }
+            catch (Exception ex) { Debug.LogException(ex); m_done = true; return; }
+            m_wait = m_routine.Current; m_lastFrame = Time.frameCount;
         }
     }
 

@@ -23,7 +23,7 @@ namespace UnityEngine
         public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
         public override string ToString() => $"{name} ({GetType().FullName})";
 
-        public static void Destroy(Object obj) { if (!IsNull(obj)) UnityHost.s_pendingDestroy.Add(obj); }
+        public static void Destroy(Object obj) { if (!IsNull(obj)) UnityHost.s_pendingDestroy.Add((GameObject)obj); }
         public static void DontDestroyOnLoad(Object target)
         {
             var go = target as GameObject ?? (target as Component)?.m_gameObject;
@@ -33,11 +33,9 @@ namespace UnityEngine
             t.gameObject.m_keep = true;
         }
 
-        public static T Instantiate<T>(T original) where T : Object => (T)UnityHost.Clone(original);
-        internal Object ShallowCopy() => (Object)MemberwiseClone();
+        public static T Instantiate<T>(T original) where T : Object => (T)(Object)UnityHost.Clone((GameObject)(Object)original);
     }
 
-    [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class AddComponentMenu : Attribute
     {
@@ -58,7 +56,7 @@ namespace UnityEngine
     {
         public static float deltaTime { get; internal set; }
         public static float realtimeSinceStartup { get; internal set; }
-        public static int frameCount { get; internal set; }
+        internal static int frameCount { get; set; }
     }
 
     public static class Random

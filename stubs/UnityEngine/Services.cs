@@ -7,14 +7,15 @@ using UnityEngine.SocialPlatforms;
 
 namespace UnityEngine.Advertisements
 {
-    public enum ShowResult { Finished }
+    public enum ShowResult { Failed, Skipped, Finished }
     public class ShowOptions { public Action<ShowResult> resultCallback { get; set; } }
 
     public static class Advertisement
     {
         public static bool isInitialized { get; private set; }
-        // Stand-in record: the placements shown. A shown ad always finishes.
+        // Stand-in records: the placements shown (banners too), and the reply a shown ad gives, Finished unless a test sets another.
         public static readonly List<string> Shown = new List<string>();
+        public static ShowResult Reply = ShowResult.Finished;
 
         public static void Initialize(string gameId) { isInitialized = true; Console.WriteLine("Ads: initialized " + gameId); }
         public static bool IsReady(string placementId) => isInitialized;
@@ -22,16 +23,16 @@ namespace UnityEngine.Advertisements
         public static void Show(string placementId, ShowOptions showOptions)
         {
             Shown.Add(placementId ?? "");
-            Console.WriteLine($"Ads: showed {placementId ?? "default"} -> Finished");
-            showOptions?.resultCallback?.Invoke(ShowResult.Finished);
+            Console.WriteLine($"Ads: showed {placementId ?? "default"} -> {Reply}");
+            showOptions?.resultCallback?.Invoke(Reply);
         }
 
         public static class Banner
         {
-            public static void Show(string placementId) { Console.WriteLine("Ads: banner " + (placementId ?? "default")); }
+            public static void Show(string placementId) { Shown.Add(placementId ?? ""); Console.WriteLine("Ads: banner " + (placementId ?? "default")); }
         }
 
-        internal static void Reset() { isInitialized = false; Shown.Clear(); }
+        internal static void Reset() { isInitialized = false; Shown.Clear(); Reply = ShowResult.Finished; }
     }
 }
 
@@ -98,16 +99,14 @@ namespace UnityEngine
 
 namespace UnityEngine.Analytics
 {
-    public enum AnalyticsResult { Ok }
     public static class Analytics
     {
         // Stand-in record: the custom events sent, in order.
         public static readonly List<KeyValuePair<string, IDictionary<string, object>>> Events = new List<KeyValuePair<string, IDictionary<string, object>>>();
-        public static AnalyticsResult CustomEvent(string customEventName, IDictionary<string, object> eventData)
+        public static void CustomEvent(string customEventName, IDictionary<string, object> eventData)
         {
             Events.Add(new KeyValuePair<string, IDictionary<string, object>>(customEventName, eventData));
             Console.WriteLine("Analytics: " + customEventName + (eventData == null ? "" : " " + string.Join(", ", eventData.Select(p => p.Key + "=" + p.Value))));
-            return AnalyticsResult.Ok;
         }
     }
 }

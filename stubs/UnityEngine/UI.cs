@@ -50,35 +50,35 @@ namespace UnityEngine.UI
 {
     public class Graphic : UIBehaviour
     {
-        [SerializeField] Color m_Color = Color.white;
+        Color m_Color = Color.white;
         public virtual Color color { get => m_Color; set => m_Color = value; }
     }
     public class MaskableGraphic : Graphic { }
 
     public class Text : MaskableGraphic
     {
-        [SerializeField] string m_Text = "";
+        string m_Text = "";
         public virtual string text { get => m_Text; set => m_Text = value ?? ""; }
     }
 
     public class Image : MaskableGraphic
     {
-        [SerializeField] Sprite m_Sprite;
-        [SerializeField] float m_FillAmount = 1;
+        Sprite m_Sprite;
+        float m_FillAmount = 1;
         public Sprite sprite { get => m_Sprite; set => m_Sprite = value; }
         public float fillAmount { get => m_FillAmount; set => m_FillAmount = Mathf.Clamp01(value); }
     }
 
     public class Selectable : UIBehaviour
     {
-        [SerializeField] bool m_Interactable = true;
+        bool m_Interactable = true;
         public bool interactable { get => m_Interactable; set => m_Interactable = value; }
     }
 
     public class Button : Selectable
     {
         [Serializable] public class ButtonClickedEvent : UnityEvent { }
-        [SerializeField] ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
+        ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
         public ButtonClickedEvent onClick => m_OnClick;
     }
 
@@ -86,7 +86,7 @@ namespace UnityEngine.UI
     {
         [Serializable] public class ToggleEvent : UnityEvent<bool> { }
         public ToggleEvent onValueChanged = new ToggleEvent();
-        [SerializeField] bool m_IsOn;
+        bool m_IsOn;
         public bool isOn
         {
             get => m_IsOn;

@@ -19,7 +19,7 @@ namespace UnityEngine
         static readonly List<AsyncOperation> s_sceneOps = new List<AsyncOperation>();
         static string s_pendingScene;
         internal static readonly List<GameObject> s_roots = new List<GameObject>();
-        internal static readonly List<Object> s_pendingDestroy = new List<Object>();
+        internal static readonly List<GameObject> s_pendingDestroy = new List<GameObject>();
         internal static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
         internal static readonly HashSet<KeyCode> s_keysNext = new HashSet<KeyCode>(), s_keysNow = new HashSet<KeyCode>();
         internal static int s_deferAwake, s_assetBuild;
@@ -44,7 +44,7 @@ namespace UnityEngine
         public static void LoadScene(string name)
         {
             if (!s_scenes.TryGetValue(name, out var build)) { Console.WriteLine($"Scene '{name}' is not registered; the current scene stays."); return; }
-            foreach (var go in s_roots.ToArray()) if (!go.m_keep) DestroyNow(go, true);
+            foreach (var go in s_roots.ToArray()) if (!go.m_keep) DestroyNow(go);
             CurrentScene = name;
             s_deferAwake++;
             try { build(); } finally { s_deferAwake--; }
@@ -89,7 +89,7 @@ namespace UnityEngine
                 if (c is MonoBehaviour mb && !mb.m_started && Runs(mb))
                 {
                     mb.m_started = true;
-                    if (Send(mb, "Start") is IEnumerator routine) mb.StartCoroutine(routine);
+                    Send(mb, "Start");
                 }
             foreach (var c in all) if (c is MonoBehaviour mb && mb.m_started && Runs(mb)) Send(mb, "Update");
             foreach (var co in s_coroutines.ToArray())
@@ -106,7 +106,7 @@ namespace UnityEngine
             {
                 var list = s_pendingDestroy.ToArray();
                 s_pendingDestroy.Clear();
-                foreach (var o in list) DestroyNow(o, true);
+                foreach (var o in list) DestroyNow(o);
             }
             s_keysNow.Clear();
             if (s_pendingScene != null)
@@ -125,8 +125,8 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            foreach (var go in s_roots.ToArray()) DestroyNow(go, false);
-            foreach (var go in s_prefabs.Values) if (go is not null) Walk(go, g => { g.m_destroyed = true; g.m_components.ForEach(c => c.m_destroyed = true); });
+            foreach (var go in s_roots.ToArray()) DestroyNow(go);
+            foreach (var go in s_prefabs.Values) if (go is not null) MarkDestroyed(go);
             s_roots.Clear(); s_scenes.Clear(); s_prefabBuilders.Clear(); s_prefabs.Clear(); s_pendingDestroy.Clear();
             s_coroutines.Clear(); s_sceneOps.Clear(); s_keysNext.Clear(); s_keysNow.Clear();
             s_pendingScene = null; CurrentScene = null; QuitRequested = false;
@@ -155,7 +155,7 @@ namespace UnityEngine
         }
 
         // Calls a message by name: the most derived declaration, private or public, without parameters.
-        internal static object Send(MonoBehaviour mb, string message)
+        internal static void Send(MonoBehaviour mb, string message)
         {
             Type type = mb.GetType();
             if (!s_methods.TryGetValue((type, message), out var m))
@@ -164,9 +164,9 @@ namespace UnityEngine
                     m = t.GetMethod(message, BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
                 s_methods[(type, message)] = m;
             }
-            if (m == null) return null;
-            try { return m.Invoke(mb, null); }
-            catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return null; }
+            if (m == null) return;
+            try { m.Invoke(mb, null); }
+            catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
         }
 
         internal static void AwakeOne(MonoBehaviour mb)
@@ -186,42 +186,25 @@ namespace UnityEngine
             foreach (var t in go.transform.m_children.ToArray()) AwakeTree(t.m_gameObject);
         }
 
-        internal static void DestroyNow(Object o, bool sendMessages)
+        internal static void DestroyNow(GameObject go)
         {
-            if (o is null || o.m_destroyed) return;
-            if (o is GameObject go)
-            {
-                Transform p = go.transform.m_parent;
-                MarkDestroyed(go, sendMessages);
-                if (p is null) RemoveRef(s_roots, go); else RemoveRef(p.m_children, go.transform);
-            }
-            else if (o is Component c)
-            {
-                if (c is Transform) return;
-                if (sendMessages && c is MonoBehaviour mb && mb.m_awoken) Send(mb, "OnDestroy");
-                c.m_destroyed = true;
-                RemoveRef(c.m_gameObject.m_components, c);
-            }
-            else o.m_destroyed = true;
+            if (go.m_destroyed) return;
+            Transform p = go.transform.m_parent;
+            MarkDestroyed(go);
+            if (p is null) RemoveRef(s_roots, go); else RemoveRef(p.m_children, go.transform);
         }
-        static void MarkDestroyed(GameObject go, bool sendMessages)
+        static void MarkDestroyed(GameObject go)
         {
             go.m_destroyed = true;
-            foreach (var c in go.m_components)
-            {
-                if (sendMessages && c is MonoBehaviour mb && mb.m_awoken) Send(mb, "OnDestroy");
-                c.m_destroyed = true;
-            }
-            foreach (var t in go.transform.m_children) MarkDestroyed(t.m_gameObject, sendMessages);
+            foreach (var c in go.m_components) c.m_destroyed = true;
+            foreach (var t in go.transform.m_children) MarkDestroyed(t.m_gameObject);
         }
 
         // Instantiate: clones the hierarchy, copies every component's fields with references into the
         // original hierarchy remapped to the clone, then awakens the clone (unless a build is under way).
-        internal static Object Clone(Object original)
+        internal static GameObject Clone(GameObject src)
         {
-            if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
-            GameObject src = original as GameObject ?? (original as Component)?.m_gameObject;
-            if (src is null) { Object copy = original.ShallowCopy(); copy.m_name = original.m_name + "(Clone)"; return copy; }
+            if (!src) throw new ArgumentException("The Object you want to instantiate is null.");
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             GameObject root;
             s_deferAwake++;
@@ -234,7 +217,7 @@ namespace UnityEngine
             }
             finally { s_deferAwake--; }
             AwakeIfLive(root);
-            return (Object)map[original];
+            return root;
         }
 
         static GameObject CloneTree(GameObject src, Transform parent, Dictionary<object, object> map)
@@ -277,14 +260,11 @@ namespace UnityEngine
         }
 
         // Unity objects inside the hierarchy are remapped; arrays and lists are new; [Serializable] classes are copied
-        // member by member; delegates on a cloned target are rebound to the clone; other classes keep the clone's own value.
+        // member by member; other classes keep the clone's own value.
         static object CopyValue(object v, Dictionary<object, object> map, int depth)
         {
             if (v is null) return null;
             if (v is Object o) return map.TryGetValue(o, out var m) ? m : o;
-            if (v is Delegate d)
-                return d.GetInvocationList().Length == 1 && d.Target is Object target && map.TryGetValue(target, out var nt)
-                    ? Delegate.CreateDelegate(d.GetType(), nt, d.Method) : d;
             Type type = v.GetType();
             if (type.IsValueType || v is string || depth > 10) return v;
             if (v is Array a)

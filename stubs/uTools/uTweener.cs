@@ -39,7 +39,7 @@ namespace uTools {
 		/// Maps 0..1 time to the curve. The in/out/in-out families share one "in" curve: out is it
 		/// mirrored, in-out is in for the first half and out for the second.
 		/// </summary>
-		public static float Ease (EaseType type, float t) {
+		static float Ease (EaseType type, float t) {
 			int e = (int)type;
 			if (e >= (int)EaseType.easeInQuad && e <= (int)EaseType.easeInOutCirc) {
 				return Shape ((e - 1) / 3, (e - 1) % 3, t);

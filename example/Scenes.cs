@@ -20,6 +20,9 @@ public static class Scenes
 		Prefab<UIInvenSlotGroup>("UI/UIInvenSlotGroup");
 		Prefab<UIItemShopSlot>("UI/UIItemShopSlot");
 		Prefab<UIDamagePanel>("UI/UIDamagePanel");
+		// The books' attack effects (attack_effect Hit_01..Hit_04), pooled by ObjectManager.
+		for (int i = 1; i <= 4; ++i)
+			Prefab<ObjectBase>("effect/Hit_0" + i, "Hit_0" + i);
 		UnityHost.RegisterPrefab("UI/UIInappDlg", () =>
 		{
 			UIInappDlg dlg = Builder.Build<UIInappDlg>(null);
@@ -56,12 +59,19 @@ public static class Scenes
 	}
 
 	/// <summary>
-	/// The two sides stand 8 apart; the battle screen's characters are the entities' own.
+	/// The two sides stand 8 apart; the battle screen's characters are the entities' own. Each model's part
+	/// roots hold a blank part for each equip item of the ItemTable (weapons 100-102, armours 1-3).
 	/// </summary>
 	static void Place(Entity user, Entity monster)
 	{
 		user.transform.localPosition = new Vector3(-4, 0, 0);
 		monster.transform.localPosition = new Vector3(4, 0, 0);
+		foreach (EQ_Manager_Chibi eq in new[] { user.GetComponent<EQ_Manager_Chibi>(), monster.GetComponent<EQ_Manager_Chibi>() })
+			for (int i = 0; i < 3; ++i)
+			{
+				new GameObject((100 + i).ToString()).transform.SetParent(eq.weaponRoot, false);
+				new GameObject((1 + i).ToString()).transform.SetParent(eq.armorRoot, false);
+			}
 	}
 
 	static void GameScene()

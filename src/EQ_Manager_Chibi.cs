@@ -42,7 +42,7 @@ public class EQ_Manager_Chibi : MonoBehaviour
 	public void SetCharParts()
 	{
 		InvenManagement invenData = XcSingleton<GameInfoMgr>.Instance.invenData;
-		SetParts( invenData.GetItem_SlotIdx( invenData.GetEquip( 1 ) ), invenData.GetItem_SlotIdx( invenData.GetEquip( 0 ) ) );
+		SetParts( invenData.GetEquip_invenData( 1 ), invenData.GetEquip_invenData( 0 ) );
 	}
 
 	/// <summary>

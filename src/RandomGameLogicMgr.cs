@@ -11,7 +11,6 @@ public class RandomGameLogicMgr : MonoSingletonBase<RandomGameLogicMgr>
 
 	public int hp = 0;
 	public int stage_level = 1;
-	public eRANDOMGAME_STATE m_gameState;
 	private Entity m_target = null;
 
 	public Entity getTarget
@@ -29,8 +28,7 @@ public class RandomGameLogicMgr : MonoSingletonBase<RandomGameLogicMgr>
 
 	public void SetState( eRANDOMGAME_STATE _state )
 	{
-		m_gameState = _state ;
-		switch( m_gameState )
+		switch( _state )
 		{
 		case eRANDOMGAME_STATE.ready :
 			{

@@ -52,19 +52,19 @@ public class SoundMgr : XcSingleton<SoundMgr>
 			return;
 		}
 
-		AudioSource source = GetSource( WrapMode.Loop == _mode );
-		m_root.transform.position = _pos;
-
 		if( WrapMode.Loop == _mode )
 		{
+			AudioSource source = GetSource( true );
 			source.clip = clip;
 			source.loop = true;
 			source.Play();
 		}
 		else
 		{
-			source.PlayOneShot( clip );
+			GetSource( false ).PlayOneShot( clip );
 		}
+
+		m_root.transform.position = _pos;
 	}
 
 	public void StopBGM()

@@ -97,14 +97,24 @@ public class BattleTests
 		Assert.Equal("2", Game.TextOf("reward_parent/textReward"));
 		Assert.Equal((5L, gold, cash + 2, 10L, 2), (Data.getScore, Data.getGold, Data.getCash, Data.getExp, Data.getLevel));
 		Assert.Equal(5, Data.getBestScore);	// reported to the board and read back
-		var saved = new GameDataManagement();
-		saved.Load();
+		var saved = Saved<GameDataManagement>();
 		Assert.Equal((5L, cash + 2, 10L), (saved.getScore, saved.getCash, saved.getExp));
+		// The models wear the gear: the player its Steel Sword, the monster its stage's weapon.
+		string Worn(Entity e) { Transform r = e.GetComponent<EQ_Manager_Chibi>().weaponRoot;
+			return string.Join(",", Enumerable.Range(0, r.childCount).Select(r.GetChild).Where(t => t.gameObject.activeSelf).Select(t => t.name)); }
+		Assert.Equal(("102", "100"), (Worn(GameLogicMgr.Instance.user), Worn(monster)));
+		// The blows' effects came from the pool and went back to it after their second.
+		var effects = Game.All().Select(g => g.GetComponent<ObjectBase>()).Where(o => null != o).ToList();
+		Assert.NotEmpty(effects);
+		Assert.All(effects, o => Assert.False(o.isLife || o.gameObject.activeSelf));
+		// Stage 6 pays gold: the result opened again pays it.
+		play.resultDlg.Open();
+		Assert.Equal(("120", gold + 120), (Game.TextOf("reward_parent/textReward"), Data.getGold));
 
 		Assert.True(Game.Click("resultDlg/btnHome"));
 		Game.Frames(2);
 		Assert.Equal("MainScene", UnityHost.CurrentScene);
-		Assert.Equal("5", Game.TextOf("battlelDlg/textScore"));
+		Assert.Equal("6", Game.TextOf("battlelDlg/textScore"));
 		Assert.Empty(UnityHost.Exceptions);
 	}
 
@@ -147,6 +157,26 @@ public class BattleTests
 		monster.selectBook = new InvenData(2, 200, 1, 1);
 		Assert.Equal(2, monster.GetAttackMax(eABILITY_TYPE.attack_add));
 		Assert.Equal(2, monster.GetAttackMax(eABILITY_TYPE.attack_add_failed));
+
+		// A blow of the hp_down book costs the attacker the book's grade (3) in hp; one of the hp_up book, when
+		// its 60% roll lands (seed 1), heals the attacker by the blow's roll.
+		UserEntity user = GameLogicMgr.Instance.user;
+		var hit = new Fsm_hit(user);
+		long Strike(int book)
+		{
+			user.selectBook = new InvenData(2, book, 1, 3);
+			user.SetHp(5);
+			hit.Enter(null);
+			for (int i = 0; i < 90; ++i)
+				hit.Update();
+			return user.getHp;
+		}
+		Assert.Equal(2, Strike(203));
+		UnityEngine.Random.InitState(1);
+		Assert.InRange(UnityEngine.Random.Range(0, 100), 0, 59);
+		long heal = UnityEngine.Random.Range((int)user.getAttack, user.GetAttackMax(eABILITY_TYPE.attack_hp_up));
+		UnityEngine.Random.InitState(1);
+		Assert.Equal(5 + heal, Strike(202));
 	}
 
 	[Fact]

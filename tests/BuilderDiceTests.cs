@@ -87,6 +87,7 @@ public class BuilderDiceTests
 		Assert.Equal(Str(37), MsgText);
 		Click("btnOk");
 		Assert.True(Shown("builderList0/defaultObject"));
+		Assert.Equal(eBUILDER_TYPE.none, Saved<BuilderManagement>().GetItem(0).type);
 
 		// A plot building when the player leaves is there on return and in the save.
 		Click("builderList2/btnClick");
@@ -97,8 +98,7 @@ public class BuilderDiceTests
 		Click("btnBuilder");
 		Assert.True(Shown("builderList2/stone/startObj"));
 		Assert.Equal("1/2", Game.TextOf("textWorker"));
-		var saved = new BuilderManagement();
-		saved.Load();
+		var saved = Saved<BuilderManagement>();
 		Assert.Equal(eBUILDER_TYPE.stone, saved.GetItem(2).type);
 		Assert.Equal(eBUILDER_TYPE.none, saved.GetItem(0).type);
 		Assert.Empty(UnityHost.Exceptions);
@@ -114,11 +114,14 @@ public class BuilderDiceTests
 		Click("builderList1/btnClick");
 		Click("slotlist1/btnClick");
 
-		// A third job while two are building: string 38, even before the house's items are counted.
+		// A third job while two are building: string 38, even before the house's items are counted or the wood's gold.
 		Click("builderList2/btnClick");
-		Click("slotlist2/btnClick");
-		Assert.Equal(Str(38), MsgText);
-		Click("btnCenterOk");
+		foreach (string slot in new[] { "slotlist2", "slotlist0" })
+		{
+			Click(slot + "/btnClick");
+			Assert.Equal(Str(38), MsgText);
+			Click("btnCenterOk");
+		}
 
 		// One worker free but no gold: the gold tab, nothing built.
 		Age(0, 1800);
@@ -179,8 +182,7 @@ public class BuilderDiceTests
 
 		// The save keeps every plot's slot, type, state, level and start.
 		plots.Save();
-		var loaded = new BuilderManagement();
-		loaded.Load();
+		var loaded = Saved<BuilderManagement>();
 		for (int i = 0; i < 4; ++i)
 		{
 			BuilderData a = plots.GetItem(i), b = loaded.GetItem(i);
@@ -209,8 +211,7 @@ public class BuilderDiceTests
 		Assert.InRange(Data.getGold - gold + (Data.getCash - cash) * 100, 10, 100);
 		Assert.Equal("stage.2", Game.TextOf("textState"));
 		Assert.True(Shown("btnClick_1"));
-		var saved = new GameDataManagement();
-		saved.Load();
+		var saved = Saved<GameDataManagement>();
 		Assert.Equal(Data.getGold, saved.getGold);
 		gold = Data.getGold;
 
@@ -264,6 +265,8 @@ public class BuilderDiceTests
 		data.SetGold(100);
 		Click("btnHpUp");
 		Assert.Equal(0, data.getGold);
+		var saved = Saved<GameDataManagement>();
+		Assert.Equal((0L, 2), (saved.getGold, saved.getRandomHp));
 		Assert.Equal("2/2", Game.TextOf("textHplevel"));
 		Assert.Equal("200", Game.TextOf("textHpNeedgold"));
 

@@ -148,10 +148,10 @@ public class HubTests
 	public void StatPoints_PopupAndMakePanelSpendOneAndSave()
 	{
 		ToMain();
-		Data.SetExp(10);		// level 2: two points
+		Data.SetExp(60);		// level 4: four points
 		Assert.True(Game.Click("btnLevel"));
 		Game.Frames(1);
-		Assert.Equal("2", Game.TextOf("UIStatPopupDlg(Clone)/textStat_have"));
+		Assert.Equal("4", Game.TextOf("UIStatPopupDlg(Clone)/textStat_have"));
 		Assert.True(Game.Click("UIStatPopupDlg(Clone)/btnStat_attack"));
 		Assert.Equal("2", Game.TextOf("UIStatPopupDlg(Clone)/textStat_attack"));
 		Assert.True(Shown("UIStatPopupDlg(Clone)/btnStat_hp"));
@@ -159,16 +159,17 @@ public class HubTests
 
 		Assert.True(Game.Click("UIMainDlg/btnMake"));
 		Game.Frames(1);
-		Assert.Equal("1", Game.TextOf("makeDlg/textStat_have"));
+		Assert.Equal("3", Game.TextOf("makeDlg/textStat_have"));
 		Assert.True(Game.Click("makeDlg/btnStat_Defence"));
-		Assert.Equal("2", Game.TextOf("makeDlg/textStat_defence"));
+		Assert.True(Game.Click("makeDlg/btnStat_attack"));
+		Assert.True(Game.Click("makeDlg/btnStat_hp"));
+		Assert.Equal(("3", "2", "2"), (Game.TextOf("makeDlg/textStat_attack"), Game.TextOf("makeDlg/textStat_defence"), Game.TextOf("makeDlg/textStat_hp")));
 		Assert.Equal("0", Game.TextOf("makeDlg/textStat_have"));
 		Assert.False(Shown("makeDlg/btnStat_attack") || Shown("makeDlg/btnStat_Defence") || Shown("makeDlg/btnStat_hp"));
 
-		// Both raises are in the save.
-		GameDataManagement saved = new GameDataManagement();
-		saved.Load();
-		Assert.Equal((2L, 2L, 1L), ((long)saved.stat_attack, (long)saved.stat_defence, (long)saved.stat_hp));
+		// The raises are in the save.
+		var saved = Saved<GameDataManagement>();
+		Assert.Equal((3L, 2L, 2L), ((long)saved.stat_attack, (long)saved.stat_defence, (long)saved.stat_hp));
 		Assert.Empty(UnityHost.Exceptions);
 	}
 

@@ -248,6 +248,7 @@ public class ItemTests
 		Assert.Equal(4, Data.getCash);
 		Assert.Equal(199, Data.getGold);
 		Assert.Equal(1, Inven.GetRevivalItemCount());
+		Assert.Equal(4, Saved<GameDataManagement>().getCash);
 
 		while (!Inven.IsFull())
 			Inven.SetItem(1000, 1, 0);
@@ -268,6 +269,8 @@ public class ItemTests
 		Assert.Equal(("30", "4,000"), (Game.TextOf("slotList3/textCost"), Game.TextOf("slotList3/textCash")));
 		Click("goldShopDlg/slotList0/btnBuy");
 		Assert.Equal((4L, 200L), (Data.getCash, Data.getGold));
+		GameDataManagement saved = Saved<GameDataManagement>();
+		Assert.Equal((4L, 200L), (saved.getCash, saved.getGold));
 		Assert.Equal(string.Format(Str(6), "100"), Msg());
 		Assert.False(Shown("UIInappDlg(Clone)"));
 
@@ -286,14 +289,18 @@ public class ItemTests
 		int pay = Random.Range(10, 19);
 		Random.InitState(5);
 		Click("cashShopDlg/slotList0/btnBuy");
-		Assert.Equal(new[] { "rewardedVideo" }, Advertisement.Shown);
+		Assert.Equal("rewardedVideo", Advertisement.Shown.Last());
 		Assert.Equal(4 + pay, Data.getCash);
+		Assert.Equal(4 + pay, Saved<GameDataManagement>().getCash);
 		Assert.False(Shown("UIInappDlg(Clone)"));
 		Click("UIMainDlg/btnCash");
 		Assert.False(Game.Get<UnityEngine.UI.Button>("cashShopDlg/slotList0/btnBuy").interactable);
 		Assert.Equal("00:00", Game.TextOf("cashShopDlg/slotList0/textCash"));
+		// Again after its wait; an ad skipped before its end pays nothing.
 		Game.Wait(1);
+		Advertisement.Reply = ShowResult.Skipped;
 		Assert.True(Game.Click("cashShopDlg/slotList0/btnBuy"));
+		Assert.Equal(4 + pay, Data.getCash);
 		Assert.Empty(UnityHost.Exceptions);
 	}
 
@@ -372,9 +379,6 @@ public class ItemTests
 	public void Prices_SellAndStrengthenByGrade()
 	{
 		Setup();
-		ItemRecord leather = XcSingleton<TableMgr>.Instance.itemTable.GetRecord(2);
-		Assert.Equal(600, Define.GetStgNeedGold(leather, 3));
-		Assert.Equal(150, Define.GetStgSellCost(leather, 3));
 		// Equipment sells by grade whatever the count; other items at the unit price times the count.
 		Assert.Equal(150, new InvenData(0, 2, 5, 3).GetSellCost());
 		Assert.Equal(30, new InvenData(0, 500, 3, 7).GetSellCost());

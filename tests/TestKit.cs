@@ -1,6 +1,6 @@
 // The helpers the test files share: a fresh game saving to a new temp folder (deleted when the test ends), the
 // way from the intro to the main scene, checked clicks, what is shown, the string table's and the message box's
-// texts, and the game's data.
+// texts, and the game's data, live and as saved.
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -19,6 +19,8 @@ static class Kit
 	public static string Str(int index) => XcSingleton<TableMgr>.Instance.stringTable.GetText(index);
 	public static string MsgText => Game.TextOf("MsgBox(Clone)/text");
 	public static bool Shown(string name) => Game.Find(name)?.activeInHierarchy ?? false;
+	/// <summary>The game's data or plots as read back from the save folder.</summary>
+	public static T Saved<T>() where T : InfoManagement, new() { T t = new T(); t.Load(); return t; }
 
 	/// <summary>A new empty folder under the temp folder, deleted when the test ends.</summary>
 	public static string NewDir()

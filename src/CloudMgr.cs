@@ -35,7 +35,7 @@ public class CloudMgr : XcSingleton<CloudMgr>
 	}
 
 	/// <summary>
-	/// A stored report reads the board back, so the best and rank follow.
+	/// A stored report reads the board back, so the best and rank follow; the best is saved.
 	/// </summary>
 	public void SetScore( long _score )
 	{
@@ -66,6 +66,7 @@ public class CloudMgr : XcSingleton<CloudMgr>
 
 			XcSingleton<GameInfoMgr>.Instance.rank = score.rank;
 			XcSingleton<GameInfoMgr>.Instance.gameData.SetBestScore( score.value );
+			XcSingleton<GameInfoMgr>.Instance.Save();
 		}
 	}
 

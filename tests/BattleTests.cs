@@ -98,7 +98,7 @@ public class BattleTests
 		Assert.Equal((5L, gold, cash + 2, 10L, 2), (Data.getScore, Data.getGold, Data.getCash, Data.getExp, Data.getLevel));
 		Assert.Equal(5, Data.getBestScore);	// reported to the board and read back
 		var saved = Saved<GameDataManagement>();
-		Assert.Equal((5L, cash + 2, 10L), (saved.getScore, saved.getCash, saved.getExp));
+		Assert.Equal((5L, cash + 2, 10L, 5L), (saved.getScore, saved.getCash, saved.getExp, saved.getBestScore));
 		// The models wear the gear: the player its Steel Sword, the monster its stage's weapon.
 		string Worn(Entity e) { Transform r = e.GetComponent<EQ_Manager_Chibi>().weaponRoot;
 			return string.Join(",", Enumerable.Range(0, r.childCount).Select(r.GetChild).Where(t => t.gameObject.activeSelf).Select(t => t.name)); }

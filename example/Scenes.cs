@@ -29,6 +29,10 @@ public static class Scenes
 			// The tab labels show the shops' titles.
 			Builder.Build<UIShowText>(dlg.toggleCash.transform, "label").tableIdx = 28;
 			Builder.Build<UIShowText>(dlg.toggleGold.transform, "label").tableIdx = 29;
+			// The three tabs sit in one toggle group.
+			ToggleGroup tabs = dlg.gameObject.AddComponent<ToggleGroup>();
+			foreach (Toggle toggle in new[] { dlg.toggleCash, dlg.toggleGold, dlg.toggleTime })
+				toggle.group = tabs;
 			return dlg.gameObject;
 		});
 	}

@@ -278,10 +278,16 @@ public class ItemTests
 		Click("goldShopDlg/slotList3/btnBuy");
 		Assert.Equal((4L, 200L), (Data.getCash, Data.getGold));
 		Assert.True(Shown("cashShopDlg"));
+		// The tabs are one group: picking one turns the others off and shows only its panel.
+		UIInappDlg dlg = UIInappDlg.Instance;
+		string Tabs() => string.Concat(new[] { dlg.toggleCash, dlg.toggleGold, dlg.toggleTime }.Select(t => t.isOn ? "x" : "-"))
+			+ (Shown("cashShopDlg") ? " cash" : "") + (Shown("goldShopDlg") ? " gold" : "");
 		Assert.True(Game.Toggle("toggleGold", true));
-		Assert.True(Shown("goldShopDlg") && !Shown("cashShopDlg"));
-		Assert.True(Game.Toggle("toggleGold", false));
-		Assert.True(Shown("cashShopDlg") && !Shown("goldShopDlg"));
+		Assert.Equal("-x- gold", Tabs());
+		Assert.True(Game.Toggle("toggleTime", true));
+		Assert.Equal("--x", Tabs());
+		Assert.True(Game.Toggle("toggleCash", true));
+		Assert.Equal("x-- cash", Tabs());
 
 		// The ad pays 10 to 18 cash; then the slot waits with its button off.
 		Game.Wait(1);

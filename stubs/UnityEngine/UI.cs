@@ -87,10 +87,26 @@ namespace UnityEngine.UI
         [Serializable] public class ToggleEvent : UnityEvent<bool> { }
         public ToggleEvent onValueChanged = new ToggleEvent();
         bool m_IsOn;
+        ToggleGroup m_Group;
+        public ToggleGroup group { get => m_Group; set { m_Group = value; if (value) value.m_Toggles.Add(this); } }
+        // Turning a grouped toggle on turns the group's others off first, then raises its own change.
         public bool isOn
         {
             get => m_IsOn;
-            set { if (m_IsOn == value) return; m_IsOn = value; onValueChanged.Invoke(value); }
+            set
+            {
+                if (m_IsOn == value) return;
+                m_IsOn = value;
+                if (value && m_Group)
+                    foreach (Toggle other in m_Group.m_Toggles.ToArray())
+                        if (other != this) other.isOn = false;
+                onValueChanged.Invoke(value);
+            }
         }
+    }
+
+    public class ToggleGroup : UIBehaviour
+    {
+        internal List<Toggle> m_Toggles = new List<Toggle>();
     }
 }

@@ -52,8 +52,7 @@ public class UICoolTime : MonoBehaviour
     }
 
     /// <summary>
-    /// Values at or below zero hide the overlay instead of writing the fill, so a hidden overlay
-    /// keeps its last positive fill.
+    /// Values at or below zero hide the overlay and empty the fill, so the countdown stays ended.
     /// </summary>
     public void SetCoolTimeValue(float fValue)
     {
@@ -64,6 +63,7 @@ public class UICoolTime : MonoBehaviour
 
         if (0 >= fValue)
         {
+            imgCooltime.fillAmount = 0;
             SetCoolTimeActive(false);
             return;
         }

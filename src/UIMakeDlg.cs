@@ -246,10 +246,8 @@ public class UIMakeDlg : MonoBehaviour {
 
 		// Equip is offered only for items not already in use. Strengthen is offered for any picked
 		// item.
-		if(!invenSlot.isUseItem) {
-			if(null != btnEquip) {
-				btnEquip.gameObject.SetActive(true);
-			}
+		if(null != btnEquip) {
+			btnEquip.gameObject.SetActive(!invenSlot.isUseItem);
 		}
 		if(null != btnStrengthen) {
 			btnStrengthen.gameObject.SetActive(true);

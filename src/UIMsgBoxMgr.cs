@@ -50,6 +50,7 @@ public class UIMsgBoxMgr : XcSingleton< UIMsgBoxMgr >
 
         // Destroys rather than hides, so the next open builds a new spinner.
         GameObject.Destroy(loadingImg);
+        loadingImg = null;
     }
 
     public UIMsgBox OpenMsgBox(string _text)

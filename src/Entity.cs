@@ -36,7 +36,7 @@ public class Entity : MonoBehaviour {
 			int nRate = 0;
 			if(books[i].getItemRecord.GetSkillType() == eABILITY_TYPE.attack_add)
 			{
-				if(getMaxHp/80 > getHp && getMaxHp/40 < getHp)
+				if(getMaxHp/80 < getHp && getMaxHp/40 > getHp)
 				{
 					nRate = nRate + 5;
 				}

@@ -16,6 +16,7 @@ public class TargetNavPathMover : Mover
     public override void SetTarget(Vector3 _target)
     {
         base.SetTarget(_target);
+        m_iPathIndex = 0;
         // Throws when m_path is null or empty.
         m_target = m_path[0];
     }

@@ -18,10 +18,9 @@ public class UIBuilderCompleteTime : MonoBehaviour {
 		{
 			btnClose.onClick.AddListener(XcSingleton<SoundMgr>.Instance.PlayBtnSound);
 			btnClose.onClick.AddListener(Close);
+			// The close button starts hidden.
+			btnClose.gameObject.SetActive(false);
 		}
-
-		// This runs even when btnClose is null, so the close button starts hidden.
-		btnClose.gameObject.SetActive(false);
 	}
 
 	public void Open(BuilderData _data)

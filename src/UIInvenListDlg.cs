@@ -119,7 +119,7 @@ public class UIInvenListDlg : UIList
         listItemContainer.Open(m_clickEvent, _recordList);
 
         if (RectTransform.Axis.Horizontal == rectAxis)
-            listItemContainer.transform.localPosition = new Vector2(-(width * m_itemList.Count), 0);
+            listItemContainer.transform.localPosition = new Vector2(width * m_itemList.Count, 0);
         else
             listItemContainer.transform.localPosition = new Vector2(0, -width * m_itemList.Count);
 

@@ -39,14 +39,14 @@ public class UIItemShopList : UIList
 		slot.Open(m_clickEvent, _record);
 	
 		// Placement uses the count before this slot is added. With width 100 and two slots already
-		// listed, the third goes to -200 on the chosen axis.
+		// listed, the third goes to 200 along x, or to -200 down y.
 		if( rectAxis == UnityEngine.RectTransform.Axis.Vertical)
 		{
 			slot.transform.localPosition = new Vector2(0, -width*m_itemList.Count);
 		}
 		else
 		{
-			slot.transform.localPosition = new Vector2(-width*m_itemList.Count, 0);
+			slot.transform.localPosition = new Vector2(width*m_itemList.Count, 0);
 		}
 		
 		m_itemList.Add(slot);

@@ -152,6 +152,7 @@ public class UIMakeDlg : MonoBehaviour {
 			m_selectInvenSlot.SetSelectActive(true);
 		}else {
 			showStat.Reset();
+			m_selectInvenSlot = null;
 		}
 
 		m_equipIndex = _equipIdx;

@@ -85,9 +85,8 @@ public class XmlUtil
             }
             else if (typeof(float) == typeof(T))
             {
-                // float.Parse uses the current culture, so a comma-decimal locale may read "1.5"
-                // differently.
-                _target = (T)(object)float.Parse(_node[_column].InnerText);
+                // Read with the invariant culture, so "1.5" means the same in every locale.
+                _target = (T)(object)float.Parse(_node[_column].InnerText, System.Globalization.CultureInfo.InvariantCulture);
             }
             else if (typeof(bool) == typeof(T))
             {
@@ -129,7 +128,7 @@ public class XmlUtil
             }
             else if (typeof(float) == typeof(T))
             {
-                _target = (T)(object)float.Parse(_node.GetAttribute(_column));
+                _target = (T)(object)float.Parse(_node.GetAttribute(_column), System.Globalization.CultureInfo.InvariantCulture);
             }
             else if (typeof(bool) == typeof(T))
             {

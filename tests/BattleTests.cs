@@ -208,6 +208,19 @@ public class BattleTests
 		Text talk = UIPlayDlg.Instance.monsterTalk.textText;
 		Assert.StartsWith(monster.books[1].getItemRecord.getName, talk.text);
 		Assert.Equal(Color.green, talk.color);
+
+		// attack_add's check holds between max/80 and max/40, so it weighs as much as attack_add_failed there.
+		XcSingleton<TableMgr>.Instance.stageTable.GetRecord(1).hp = 400;
+		monster.Init();
+		monster.books = new List<InvenData> { new InvenData(2, 200, 1, 0), new InvenData(3, 201, 1, 0) };
+		monster.SetHp(monster.getMaxHp / 40 - 1);
+		var picked = new HashSet<InvenData>();
+		for (int i = 0; i < 20; ++i)
+		{
+			monster.SetSelectBook();
+			picked.Add(monster.selectBook);
+		}
+		Assert.Equal(2, picked.Count);
 	}
 
 	sealed class Recorder : BaseFsm<int>

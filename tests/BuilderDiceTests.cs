@@ -143,6 +143,10 @@ public class BuilderDiceTests
 		Assert.Equal(9, Inven.GetItemCount(1000));
 		Assert.Equal(10, Inven.GetItemCount(1001));
 		Assert.Equal(eBUILDER_TYPE.none, Info.builderData.GetItem(2).type);
+
+		// A timer with no close button of its own.
+		new GameObject("time").AddComponent<UIBuilderCompleteTime>().Open(Info.builderData.GetItem(2));
+		Game.Frames(1);
 		Assert.Empty(UnityHost.Exceptions);
 	}
 

@@ -1,5 +1,6 @@
 // Jobs 15-17: save and load, the tables, and the library parts other code calls.
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -150,6 +151,7 @@ public class DataLibraryTests
 			w.WriteStartElement("root");
 			w.WriteStartElement("item");
 			w.WriteAttributeString("axis", "vertical");
+			w.WriteAttributeString("scale", "0.5");
 			foreach (var (name, value) in new[] { ("n", "5"), ("f", "1.5"), ("b", "true"), ("s", "hi"), ("bad", "x") })
 				w.WriteElementString(name, value);
 			w.WriteEndElement();
@@ -168,16 +170,26 @@ public class DataLibraryTests
 		Assert.True(File.Exists(Application.dataPath + "/Resources/doc.xml"));
 		Assert.True(doc.ReadXml("doc"));
 		XmlNode item = doc.nodes[0];
-		int n = 0, bad = 9, missing = 9; float f = 0; bool b = false; string s = null;
+		int n = 0, bad = 9, missing = 9; float f = 0, scale = 0; bool b = false; string s = null;
 		RectTransform.Axis axis = RectTransform.Axis.Horizontal;
-		XmlUtil.ParserXmlData(ref n, item, "n");
-		XmlUtil.ParserXmlData(ref f, item, "f");
-		XmlUtil.ParserXmlData(ref b, item, "b");
-		XmlUtil.ParserXmlData(ref s, item, "s");
-		XmlUtil.ParserXmlData(ref bad, item, "bad");
-		XmlUtil.ParserXmlData(ref missing, item, "none");
-		XmlUtil.ParserXmlAttribute(ref axis, (XmlElement)item, "axis");
-		Assert.Equal((5, 1.5f, true, "hi", 0, 0, RectTransform.Axis.Vertical), (n, f, b, s, bad, missing, axis));
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");	// a comma-decimal locale reads the same data
+		try
+		{
+			XmlUtil.ParserXmlData(ref n, item, "n");
+			XmlUtil.ParserXmlData(ref f, item, "f");
+			XmlUtil.ParserXmlData(ref b, item, "b");
+			XmlUtil.ParserXmlData(ref s, item, "s");
+			XmlUtil.ParserXmlData(ref bad, item, "bad");
+			XmlUtil.ParserXmlData(ref missing, item, "none");
+			XmlUtil.ParserXmlAttribute(ref axis, (XmlElement)item, "axis");
+			XmlUtil.ParserXmlAttribute(ref scale, (XmlElement)item, "scale");
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
+		Assert.Equal((5, 1.5f, true, "hi", 0, 0, RectTransform.Axis.Vertical, 0.5f), (n, f, b, s, bad, missing, axis, scale));
 		Assert.Equal(5, XmlUtil.GetNodeList(doc.nodes[0].ParentNode, "item").Count);
 
 		File.WriteAllText(Application.dataPath + "/Resources/broken.xml", "<root><item>");
@@ -270,6 +282,10 @@ public class DataLibraryTests
 		for (int i = 1; i <= 10; ++i)
 			Assert.Contains(MathUtil.GetBezier3(Vector3.zero, new Vector3(5, 2, 0), new Vector3(10, 0, 0), i * 0.1f), seen);
 		Assert.Equal(1f, seen.Max(p => p.y), 3);
+		curve.SetTarget(new Vector3(20, 0, 0));	// a new curve from where the last one ended
+		curve.Start();
+		Run(curve, 300);
+		Assert.Equal(new Vector3(20, 0, 0), curve.getPos);
 
 		PathMover nav = new PathMover(new Vector3(1, 0, 0), new Vector3(1, 0, 1));
 		nav.SetTarget(Vector3.zero);
@@ -279,6 +295,11 @@ public class DataLibraryTests
 		Assert.Contains(new Vector3(1, 0, 0), seen);
 		Assert.Equal(new Vector3(1, 0, 1), nav.getPos);
 		Assert.True(nav.isStop);
+		nav.SetPos(Vector3.zero);	// the path again, from its start
+		nav.SetTarget(Vector3.zero);
+		nav.Start();
+		Run(nav, 300);
+		Assert.Equal(new Vector3(1, 0, 1), nav.getPos);
 
 		Assert.Equal(90f, Mover.GetLookRotateY(Vector3.zero, new Vector3(5, 3, 0)).eulerAngles.y, 2);
 		Quaternion half = Mover.GetRotateY(Quaternion.identity, Vector3.right, 0.5f);
@@ -296,12 +317,19 @@ public class DataLibraryTests
 		UITabMenuDlg tabs = Game.Get<UITabMenuDlg>("tabMenu");
 		Assert.Equal(new[] { false, true, false }, tabs.toggle_list.Select(t => t.isOn));
 
-		Assert.True(Game.Click("UIMainDlg/btnWork"));	// the shop: 8 rows of 100; the inventory: one row, held at 500
+		for (int i = 0; i < 3; ++i)
+			Inven.SetItem(2, 1, 1);
+		Assert.True(Game.Click("UIMainDlg/btnWork"));	// the shop: 8 rows of 100; the inventory: two rows, held at 500
 		Game.Frames(2);
 		UIItemShopList shop = Game.Get<UIItemShopList>("shopDlg/invenList");
 		Assert.Equal(100f * shop.m_itemList.Count, shop.listRectTras.sizeDelta.x);
 		Assert.Equal(shop.listRectTras.sizeDelta.x * 0.5f, shop.listRectTras.localPosition.x);
-		Assert.Equal(500f, Game.Get<UIInvenListDlg>("shopDlg/invelListDlg").listRectTras.sizeDelta.x);
+		UIInvenListDlg inven = Game.Get<UIInvenListDlg>("shopDlg/invelListDlg");
+		Assert.Equal(500f, inven.listRectTras.sizeDelta.x);
+		// Along x, each slot or row sits one width right of the one before, from the attach point at the left.
+		foreach (UIList list in new UIList[] { shop, inven })
+			Assert.Equal(list.m_itemList.Select((s, i) => list.width * i), list.m_itemList.Select(s => s.transform.localPosition.x));
+		Assert.Equal(2, inven.m_itemList.Count);
 
 		UICoolTime cool = Game.Get<UICoolTime>("cooltime");
 		Assert.False(cool.isCooltimeActive);
@@ -323,6 +351,14 @@ public class DataLibraryTests
 		Assert.True(Game.Drag("UIBuilderDlg", 40, -10));
 		Game.Wait(0.1f);
 		Assert.Equal(from + new Vector3(40, -10, 0), field.localPosition);
+
+		// With a target set, the drag moves the target and not the handle.
+		uTools.uDragObject handle = new GameObject("handle").AddComponent<uTools.uDragObject>();
+		handle.target = new GameObject("moved").GetComponent<RectTransform>();
+		handle.OnDrag(new UnityEngine.EventSystems.PointerEventData(null) { delta = new Vector2(5, 5) });
+		Game.Wait(0.1f);
+		Assert.Equal(new Vector3(5, 5, 0), handle.target.localPosition);
+		Assert.Equal(Vector3.zero, handle.transform.localPosition);
 		Assert.Empty(UnityHost.Exceptions);
 	}
 }

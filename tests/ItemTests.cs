@@ -67,6 +67,10 @@ public class ItemTests
 
 		Click("btnBook0");
 		Assert.Equal(new[] { 2 }, Listed("makeDlg/invenListDlg"));
+		// Choosing an empty slot drops the pick of the worn armour: strengthen then opens nothing.
+		Click("btnBook4");
+		Click("btnStrengthen");
+		Assert.False(Shown("makePopup"));
 		// The empty book slots list the books not worn; a book shows its description, not stats.
 		Click("btnBook4");
 		Assert.Equal(new[] { 201 }, Listed("makeDlg/invenListDlg"));

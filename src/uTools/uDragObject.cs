@@ -28,7 +28,7 @@ namespace uTools
             // Pointer delta is added to local position, e.g. (10,20) with delta (5,-3) tweens to
             // (15,17) in 0.02 s.
             Vector3 end = begin + new Vector3 (eventData.delta.x, eventData.delta.y);
-            uTweenPosition.Begin (this.gameObject, begin, end, 0.02f);
+            uTweenPosition.Begin (cacheTarget.gameObject, begin, end, 0.02f);
         }
 
     }

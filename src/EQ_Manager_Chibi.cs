@@ -29,7 +29,7 @@ public class EQ_Manager_Chibi : MonoBehaviour
 			return;
 		}
 
-		Transform part = ResUtil.FindTransformByName( _root, ((int)_item.itemIdx).ToString() );
+		Transform part = ResUtil.FindTransformByName( _root, _item.itemIdx.ToString() );
 		if( null != part )
 		{
 			part.gameObject.SetActive( true );

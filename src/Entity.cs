@@ -63,7 +63,7 @@ public class Entity : MonoBehaviour {
 				}
 			}
 
-			nRate = nRate + (int)books[i].grade;
+			nRate = nRate + books[i].grade;
 
 			aRate.Add(nRate);
 		}
@@ -250,7 +250,7 @@ public class Entity : MonoBehaviour {
 		case eABILITY_TYPE.attack_add:
 		case eABILITY_TYPE.attack_hp_up:
 		
-			nAddAttack = nAttack * (int)selectBook.grade/4;
+			nAddAttack = nAttack * selectBook.grade/4;
 
 			if(nAddAttack <= 0 )
 			{
@@ -261,7 +261,7 @@ public class Entity : MonoBehaviour {
 
 		case eABILITY_TYPE.attack_add_failed:
 		case eABILITY_TYPE.attack_add_hp_down:
-			nAddAttack = nAttack * (int)selectBook.grade/2;
+			nAddAttack = nAttack * selectBook.grade/2;
 			
 			if(nAddAttack <= 0 )
 			{
@@ -291,7 +291,7 @@ public class Entity : MonoBehaviour {
 			return string.Format(XcSingleton<TableMgr>.Instance.stringTable.GetText(25), selectBook.getItemRecord.getName, nAttack, nMaxAttack, 60);
 
 		case eABILITY_TYPE.attack_add_hp_down:
-			long hpDown = (int)selectBook.grade;
+			long hpDown = selectBook.grade;
 			return string.Format(XcSingleton<TableMgr>.Instance.stringTable.GetText(26), selectBook.getItemRecord.getName, nAttack, nMaxAttack, hpDown);
 
 		case eABILITY_TYPE.attack_hp_up:

@@ -120,7 +120,7 @@ public class Fsm_hit : Fsm_entity {
 				
 				// The attacker pays HP equal to the book grade. It is shown as a negative number
 				// over the attacker.
-				long downHp = (int)getEntity.selectBook.grade;
+				long downHp = getEntity.selectBook.grade;
 				getEntity.SetHp(getEntity.getHp - downHp);
 				
 				MonoSingletonBase<UIPanelMgr>.Instance.CreateDamagePanel( getEntity.hud.transform, (-downHp).ToString(), eDAMAGE_TYPE.hp_damage);

@@ -159,10 +159,10 @@ public class GameDataManagement : InfoManagement
 
 		m_level = 1 ;
 		m_curExp = m_exp ;
-		m_maxExp = (int)m_level * 10 ;
-		while( (long)m_curExp > 0 )
+		m_maxExp = m_level * 10 ;
+		while( m_curExp > 0 )
 		{
-			m_maxExp = (int)m_level * 10;
+			m_maxExp = m_level * 10;
 			if( m_curExp < m_maxExp )
 			{
 				break;

@@ -38,9 +38,7 @@ public class ResUtil
             return null;
         }
         // Instantiates a copy; the loaded asset itself is never parented or changed here.
-        GameObject goNew = GameObject.Instantiate(goSource) as GameObject;
-
-        return goNew;
+        return GameObject.Instantiate(goSource);
     }
     public static GameObject LoadGameObject(string strPath)
     {

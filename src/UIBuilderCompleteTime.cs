@@ -56,7 +56,7 @@ public class UIBuilderCompleteTime : MonoBehaviour {
 
 		if(null != textTime)
 		{
-			textTime.text = string.Format("{0:00}:{1:00}:{2:00}", MathUtil.GetHour((int)remainSec), MathUtil.GetMinute((int)remainSec), MathUtil.GetSecond((int)remainSec));
+			textTime.text = string.Format("{0:00}:{1:00}:{2:00}", MathUtil.GetHour(remainSec), MathUtil.GetMinute(remainSec), MathUtil.GetSecond(remainSec));
 		}
 
 	}

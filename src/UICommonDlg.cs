@@ -106,7 +106,7 @@ public class UICommonDlg : MonoBehaviour
 		{            
 			// Fill is current over max experience, e.g. 30 of 120 gives 0.25; a max of zero yields
 			// an infinite or NaN fill.
-			imageLevel.fillAmount =  (float)(((float)(XcSingleton<GameInfoMgr>.Instance.gameData.getCurExp))/((float)XcSingleton<GameInfoMgr>.Instance.gameData.getMaxExp));
+			imageLevel.fillAmount =  (float)XcSingleton<GameInfoMgr>.Instance.gameData.getCurExp / (float)XcSingleton<GameInfoMgr>.Instance.gameData.getMaxExp;
 		}
 		
 

@@ -36,17 +36,17 @@ public class UIInvenListDlg : UIList
 
                 var record = item.getItemRecord;
 
-                if ((int)eITEM_TYPE.equip != (int)record.type ||
+                if (eITEM_TYPE.equip != record.type ||
                      (int)_equip != record.subType)
                     continue;
 
                 // -1 means no slot is left out.
-                if((-1 != _selfSlotIdx) && (_selfSlotIdx == (int)item.slotIdx) )
+                if((-1 != _selfSlotIdx) && (_selfSlotIdx == item.slotIdx) )
                     continue;
 
                 if (false == _isUsedShow)
                 {
-                    if (XcSingleton<GameInfoMgr>.Instance.invenData.IsEquiped_slot((int)item.slotIdx))
+                    if (XcSingleton<GameInfoMgr>.Instance.invenData.IsEquiped_slot(item.slotIdx))
                         continue;
                 }
             }

@@ -94,7 +94,7 @@ public class UIMakeDlg : MonoBehaviour {
 		if(null == m_selectInvenSlot)
 			return;
 
-		XcSingleton<GameInfoMgr>.Instance.invenData.SetEquip((int)m_equipIndex, (int)m_selectInvenSlot.invenData.slotIdx);
+		XcSingleton<GameInfoMgr>.Instance.invenData.SetEquip(m_equipIndex, m_selectInvenSlot.invenData.slotIdx);
 		XcSingleton<GameInfoMgr>.Instance.Save();
 
 		invenListDlg.Close();
@@ -145,7 +145,7 @@ public class UIMakeDlg : MonoBehaviour {
 			m_selectInvenSlot.SetSelectActive(false);
 		}
 
-		InvenData invenData = XcSingleton<GameInfoMgr>.Instance.invenData.GetEquip_invenData((int)_equipIdx);
+		InvenData invenData = XcSingleton<GameInfoMgr>.Instance.invenData.GetEquip_invenData(_equipIdx);
 		if(null != invenData) {
 			showStat.Open(invenData);
 			m_selectInvenSlot = equipList[_equipIdx];

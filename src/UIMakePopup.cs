@@ -71,7 +71,7 @@ public class UIMakePopup : MonoBehaviour {
 
 
 	public void Reset() {
-		SetStrengthenGrade((int)m_selectInvenSlot.invenData.grade);
+		SetStrengthenGrade(m_selectInvenSlot.invenData.grade);
 	}
 
 
@@ -220,7 +220,7 @@ public class UIMakePopup : MonoBehaviour {
 		if(_index == m_makeResult) {
 			int grade = m_grade + 1;
             if(m_grade >= 12) {
-                m_selectInvenSlot.invenData.itemIdx = (int)(itemRecord.index + 1);
+                m_selectInvenSlot.invenData.itemIdx = itemRecord.index + 1;
                 grade = 1;
                 Reset();
             }

@@ -29,7 +29,7 @@ public class UIShowStat : MonoBehaviour {
         for (int i = 0 ; i < record.mob_book_list.Count; ++i) {
             // Book slots follow eEQUIP.book in order; mob_book_grade_list must be at least as long
             // as mob_book_list or this throws.
-            listBooks.Add(new InvenData((int)i + (int)eEQUIP.book, record.mob_book_list[i], 1, record.mob_book_grade_list[i]));
+            listBooks.Add(new InvenData(i + (int)eEQUIP.book, record.mob_book_list[i], 1, record.mob_book_grade_list[i]));
         }
         InvenData weapon = new InvenData((int)eEQUIP.weapon, record.mob_weapon, 1, record.mob_weapon_grade);
         InvenData armor = new InvenData((int)eEQUIP.armor, record.mob_armer, 1, record.mob_armer_grade);
@@ -72,13 +72,13 @@ public class UIShowStat : MonoBehaviour {
 
     public void ShowTotal() {
         if (null != textAttack) {
-            textAttack.text = MathUtil.GetlongGoldString(XcSingleton<GameInfoMgr>.Instance.invenData.GetEquipValue(eABILITY_TYPE.attack) + (long)XcSingleton<GameInfoMgr>.Instance.gameData.stat_attack);
+            textAttack.text = MathUtil.GetlongGoldString(XcSingleton<GameInfoMgr>.Instance.invenData.GetEquipValue(eABILITY_TYPE.attack) + XcSingleton<GameInfoMgr>.Instance.gameData.stat_attack);
         }
         if (null != textDefence) {
-            textDefence.text = MathUtil.GetlongGoldString(XcSingleton<GameInfoMgr>.Instance.invenData.GetEquipValue(eABILITY_TYPE.defence) + (long)XcSingleton<GameInfoMgr>.Instance.gameData.stat_defence);
+            textDefence.text = MathUtil.GetlongGoldString(XcSingleton<GameInfoMgr>.Instance.invenData.GetEquipValue(eABILITY_TYPE.defence) + XcSingleton<GameInfoMgr>.Instance.gameData.stat_defence);
         }
         if (null != textHp) {
-            textHp.text = MathUtil.GetlongGoldString(XcSingleton<GameInfoMgr>.Instance.invenData.GetEquipValue(eABILITY_TYPE.hp) + (long)XcSingleton<GameInfoMgr>.Instance.gameData.stat_hp);
+            textHp.text = MathUtil.GetlongGoldString(XcSingleton<GameInfoMgr>.Instance.invenData.GetEquipValue(eABILITY_TYPE.hp) + XcSingleton<GameInfoMgr>.Instance.gameData.stat_hp);
         }
     }
 

@@ -21,8 +21,7 @@ public class TargetCurveMover : Mover
 
         // The control point is the midpoint pushed 2 units sideways. For level travel the push
         // points straight up, so the arc bulges upward.
-        Vector3 obtuse = Vector3.zero;
-        obtuse = (getPos + m_target) * 0.5f;
+        Vector3 obtuse = (getPos + m_target) * 0.5f;
 
         Vector3 vSide = Vector3.Cross((m_target - getPos).normalized, Vector3.down);
         Vector3 vTemp = Vector3.Cross((m_target - getPos).normalized, vSide);

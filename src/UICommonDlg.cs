@@ -71,7 +71,7 @@ public class UICommonDlg : MonoBehaviour
 
         if ( null != textWood)
         {
-            textWood.text = MathUtil.GetlongGoldString(XcSingleton<GameInfoMgr>.Instance.invenData.GetItemCount(eRESOURCE_ITEM.RESOURCE_ITEM_WOOD)); ;
+            textWood.text = MathUtil.GetlongGoldString(XcSingleton<GameInfoMgr>.Instance.invenData.GetItemCount(eRESOURCE_ITEM.RESOURCE_ITEM_WOOD));
         }
 
         // 보유 중인 돌 

@@ -35,10 +35,9 @@ public class UIDamagePanel : UIPanelEntity
         {
             alphaTween.ResetPosition(); 
         }
-        Transform trDamage = _entity;
         // The start point is taken once, so the number stays where the hit happened even if the
         // entity later moves.
-        m_firstPosition = trDamage.position;
+        m_firstPosition = _entity.position;
     }
 
     public void SetText( string _text, Color _color )

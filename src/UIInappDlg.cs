@@ -81,28 +81,24 @@ public class UIInappDlg : MonoSingletonBase<UIInappDlg>
     /// </summary>
     void OnClickCash(bool _isOn)
     {
-        bool isCashTab = true;
-
         if (_isOn)
         {
             SoundMgr.Instance.PlayBtnSound();
         }
 
-        cashShopDlg.gameObject.SetActive(isCashTab == _isOn);
+        cashShopDlg.gameObject.SetActive(_isOn);
         goldShopDlg.gameObject.SetActive(false == _isOn);
     }
 
     void OnClickGold(bool _isOn)
     {
-        bool isGemTab = true;
-
         if (_isOn)
         {
             SoundMgr.Instance.PlayBtnSound();
         }
 
         cashShopDlg.gameObject.SetActive(false == _isOn);
-        goldShopDlg.gameObject.SetActive(isGemTab == _isOn);
+        goldShopDlg.gameObject.SetActive(_isOn);
     }
 
     void OnClickTime(bool _isOn)

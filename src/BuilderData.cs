@@ -17,7 +17,7 @@ public class BuilderData
 
 	public long GetReaminTime()
 	{
-		return getMaxCompleteTime - (int)((System.DateTime.Now.Ticks - startTime)/(System.TimeSpan.TicksPerMillisecond * 1000));
+		return getMaxCompleteTime - (int)((System.DateTime.Now.Ticks - startTime)/System.TimeSpan.TicksPerSecond);
 	}
 
 	public long getMaxCompleteTime

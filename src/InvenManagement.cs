@@ -30,8 +30,7 @@ public class InvenManagement : InfoManagement
     }
 
     /// <summary>
-    /// Sums one ability over the equipped items, skipping empty equip slots and items whose record
-    /// subType is 2.
+    /// Sums one ability over the equipped items, skipping empty equip slots and books.
     /// </summary>
     public long GetEquipValue(eABILITY_TYPE _type)
     {
@@ -43,7 +42,7 @@ public class InvenManagement : InfoManagement
             InvenData data = GetItem_SlotIdx(m_equipDataList[i]);
             if (null == data)
                 continue;
-            if (2 == data.getItemRecord.subType)
+            if ((int)eEQUIP.book == data.getItemRecord.subType)
                 continue;
 
             result += data.GetValue(_type);

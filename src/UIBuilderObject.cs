@@ -69,26 +69,26 @@ public class UIBuilderObject : MonoBehaviour {
         {
             if (eBUILDER_TYPE.wood == builderData.type)
             {
-                // Collecting a wood or stone plot grants one item (1000 or 1001), clears the plot,
+                // Collecting a wood or stone plot grants one wood or stone item, clears the plot,
                 // saves, and returns before the build popup can open.
                 open = false;
-                XcSingleton<GameInfoMgr>.Instance.invenData.AddItem( 1000, 1);
+                XcSingleton<GameInfoMgr>.Instance.invenData.AddItem( eRESOURCE_ITEM.RESOURCE_ITEM_WOOD, 1);
                 // The type is cleared before Save so the stored plot is already empty when
                 // written.
                 builderData.type = eBUILDER_TYPE.none;
                 XcSingleton<GameInfoMgr>.Instance.Save();
                 Reset();
-                UIBuilderDlg.Instance.reward.Open(XcSingleton<TableMgr>.Instance.itemTable.GetRecord(1000), 1);
+                UIBuilderDlg.Instance.reward.Open(XcSingleton<TableMgr>.Instance.itemTable.GetRecord(eRESOURCE_ITEM.RESOURCE_ITEM_WOOD), 1);
                 return;
             }
             else if (eBUILDER_TYPE.stone == builderData.type)
             {
                 open = false;
-                XcSingleton<GameInfoMgr>.Instance.invenData.AddItem(1001, 1);
+                XcSingleton<GameInfoMgr>.Instance.invenData.AddItem(eRESOURCE_ITEM.RESOURCE_ITEM_STONE, 1);
                 builderData.type = eBUILDER_TYPE.none;
                 XcSingleton<GameInfoMgr>.Instance.Save();
                 Reset();
-                UIBuilderDlg.Instance.reward.Open(XcSingleton<TableMgr>.Instance.itemTable.GetRecord(1001), 1);
+                UIBuilderDlg.Instance.reward.Open(XcSingleton<TableMgr>.Instance.itemTable.GetRecord(eRESOURCE_ITEM.RESOURCE_ITEM_STONE), 1);
                 return;
             }
             else if (eBUILDER_TYPE.house == builderData.type)

@@ -114,9 +114,9 @@ public class UIBuilderPopup : MonoBehaviour {
 			return;
 		}
 
-		// A house costs no gold, only items 1000 and 1001.
-		int woodCount = XcSingleton<GameInfoMgr>.Instance.invenData.GetItemCount(1000);
-		int stoneCount = XcSingleton<GameInfoMgr>.Instance.invenData.GetItemCount(1001);
+		// A house costs no gold, only wood and stone items.
+		int woodCount = XcSingleton<GameInfoMgr>.Instance.invenData.GetItemCount(eRESOURCE_ITEM.RESOURCE_ITEM_WOOD);
+		int stoneCount = XcSingleton<GameInfoMgr>.Instance.invenData.GetItemCount(eRESOURCE_ITEM.RESOURCE_ITEM_STONE);
 		// Both counts must be at least 10, otherwise nothing is taken.
 		if(10 > woodCount || 10 > stoneCount)
 		{
@@ -125,8 +125,8 @@ public class UIBuilderPopup : MonoBehaviour {
 		}
 
 		// The items are removed only after both counts were confirmed at 10 or more.
-		XcSingleton<GameInfoMgr>.Instance.invenData.DeleteItem(1001, 10);
-		XcSingleton<GameInfoMgr>.Instance.invenData.DeleteItem(1000, 10);
+		XcSingleton<GameInfoMgr>.Instance.invenData.DeleteItem(eRESOURCE_ITEM.RESOURCE_ITEM_STONE, 10);
+		XcSingleton<GameInfoMgr>.Instance.invenData.DeleteItem(eRESOURCE_ITEM.RESOURCE_ITEM_WOOD, 10);
 		
 		select.builderData.type = eBUILDER_TYPE.house;
 		select.builderData.state = eBUILDER_STATE.start;

@@ -236,10 +236,10 @@ public class UIMakePopup : MonoBehaviour {
 
 		}else {
 
-			// A miss at +1 on item index 1 or 100, or on subType 2, only plays the break effect.
+			// A miss at +1 on item index 1 or 100, or on a book, only plays the break effect.
 			// Every other miss opens the destroy dialog.
 			if(m_grade == 1) {
-				if(itemRecord.index == 1 || itemRecord.index == 100 || itemRecord.subType == 2 ) {
+				if(itemRecord.index == 1 || itemRecord.index == 100 || itemRecord.subType == (int)eEQUIP.book ) {
 					PlayBrokeEffect();
 				}else {
 					MonoSingletonBase<UIMainDlg>.Instance.destoryDlg.Open(itemRecord.grade_cash, m_selectInvenSlot.invenData);

@@ -6,7 +6,7 @@ public class UIQuickSlotDlg : MonoBehaviour {
 
 	public UIInvenSlot[] equipList;
 
-	Vector3 showPos = new Vector3 (0f, 0f, 0f);
+	Vector3 showPos = Vector3.zero;
 	Vector3 hidePos = new Vector3 (0f, -351.23f, 0f);
 	
 	void UIListItemEvent( UIListItem _listItem)

@@ -28,10 +28,10 @@ public class GameBaseMgr : MonoBehaviour {
 	/// </summary>
 	public bool IsAdShowTime()
 	{
-		return (getRemainAdShowTime > 1.0f);
+		return (getElapsedAdShowTime > 1.0f);
 	}
 	
-	public float getRemainAdShowTime
+	public float getElapsedAdShowTime
 	{
 		get { return Time.realtimeSinceStartup - m_adShowStartTime; }
 	}

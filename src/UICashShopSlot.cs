@@ -60,7 +60,7 @@ public class UICashShopSlot : MonoBehaviour
         if (false == GameBaseMgr.Instance.IsAdShowTime())
         {
             btnBuy.interactable = false;
-            int _time = (int)(1.0f - GameBaseMgr.Instance.getRemainAdShowTime);
+            int _time = (int)(1.0f - GameBaseMgr.Instance.getElapsedAdShowTime);
 
             textCash.text = string.Format("{0:00}:{1:00}", MathUtil.GetMinute(_time), MathUtil.GetSecond(_time));
         }

@@ -111,7 +111,7 @@ public class GameInfoMgr : XcSingleton<GameInfoMgr>
 	string Decrypt(string toDecrypt, string key)
 	{
 		byte[] keyArray = Encoding.UTF8.GetBytes(key);
-		byte[] toEncryptArray = System.Convert.FromBase64String(toDecrypt);
+		byte[] toDecryptArray = System.Convert.FromBase64String(toDecrypt);
 		
 		RijndaelManaged rDel = new RijndaelManaged();
 		rDel.Key = keyArray;
@@ -120,8 +120,8 @@ public class GameInfoMgr : XcSingleton<GameInfoMgr>
 		
 		ICryptoTransform cTransform = rDel.CreateDecryptor();
 		
-		byte[] resultArray = cTransform.TransformFinalBlock(toEncryptArray, 0,
-		                                                    toEncryptArray.Length);
+		byte[] resultArray = cTransform.TransformFinalBlock(toDecryptArray, 0,
+		                                                    toDecryptArray.Length);
 		
 		return Encoding.UTF8.GetString(resultArray);
 	}

@@ -55,24 +55,24 @@ public abstract class Mover
         // LookRotation cannot take a zero direction.
         if (dir == Vector3.zero)
             return curRot;
-        Quaternion vec = Quaternion.Slerp(curRot, Quaternion.LookRotation(dir), rotSpeed);
-        Vector3 temp = vec.eulerAngles;
+        Quaternion rot = Quaternion.Slerp(curRot, Quaternion.LookRotation(dir), rotSpeed);
+        Vector3 euler = rot.eulerAngles;
 
-        temp.x = 0;
-        temp.z = 0;
+        euler.x = 0;
+        euler.z = 0;
 
-        return Quaternion.Euler(temp);
+        return Quaternion.Euler(euler);
 	}
 
 	public static Quaternion GetLookRotateY(Vector3 curPos, Vector3 targetPos)
 	{
-        Quaternion vec = Quaternion.LookRotation((targetPos - curPos).normalized);
-		Vector3 temp = vec.eulerAngles;
+        Quaternion rot = Quaternion.LookRotation((targetPos - curPos).normalized);
+		Vector3 euler = rot.eulerAngles;
 		
-		temp.x = 0;
-		temp.z = 0;
+		euler.x = 0;
+		euler.z = 0;
 		
-		return Quaternion.Euler(temp);
+		return Quaternion.Euler(euler);
 	}
 	#endregion
 }

@@ -192,10 +192,10 @@ public class ResUtil
         sourcePath = sourcePath.ToLower();
 
        string[] strArr= sourcePath.Split('/');
-       bool flag = false;
+       bool isAfterResources = false;
        foreach (string  i in strArr)
        {
-           if (flag)
+           if (isAfterResources)
            {
                
                str += i+"/";
@@ -203,7 +203,7 @@ public class ResUtil
            
            if (i.CompareTo("resources")==0)
            {
-               flag = true;
+               isAfterResources = true;
            }
 
        }

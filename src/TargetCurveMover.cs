@@ -21,17 +21,17 @@ public class TargetCurveMover : Mover
 
         // The control point is the midpoint pushed 2 units sideways. For level travel the push
         // points straight up, so the arc bulges upward.
-        Vector3 obtuse = (getPos + m_target) * 0.5f;
+        Vector3 controlPoint = (getPos + m_target) * 0.5f;
 
         Vector3 vSide = Vector3.Cross((m_target - getPos).normalized, Vector3.down);
         Vector3 vTemp = Vector3.Cross((m_target - getPos).normalized, vSide);
         vTemp *= 2.0f;
-        obtuse += vTemp;
+        controlPoint += vTemp;
 
         // Samples t = 0.1 to 1.0. The start point is skipped, and the last sample is the target
         // itself.
         for (int i = 0; i < 10; ++i)
-            m_path[i] = MathUtil.GetBezier3(getPos, obtuse, m_target, (i+1) * 0.1f);
+            m_path[i] = MathUtil.GetBezier3(getPos, controlPoint, m_target, (i+1) * 0.1f);
 
         // The start position must be set before this call, since getPos is the curve start.
         m_target = m_path[0];

@@ -49,16 +49,16 @@ public class UIGoldShopDlg : MonoSingletonBase< UIGoldShopDlg >
 
         // Slot i (from 0) gets cost entry 9+i and reward entry 13+i in the etc table; the first
         // slot uses 9 and 13.
-        int iFIndex = 4 * 2;
-        int iLIndex = 4 * 3;
+        int iCostIndex = 4 * 2;
+        int iRewardIndex = 4 * 3;
 
         // Each slot has its indices set here in Awake, so they are in place before any buy click.
         foreach (UIGoldShopSlot slot in slotList)
         {
-            ++iFIndex;
-            ++iLIndex;
+            ++iCostIndex;
+            ++iRewardIndex;
 
-            slot.Open(iFIndex, iLIndex);
+            slot.Open(iCostIndex, iRewardIndex);
         }
     }
 

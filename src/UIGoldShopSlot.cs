@@ -13,21 +13,21 @@ public class UIGoldShopSlot : MonoBehaviour
     public int reward;
 
     /// <summary>
-    /// _FIndex is the etc table entry for the cost and _LIndex the one for the reward.
+    /// Both indices are entries of the etc table.
     /// </summary>
-    public void Open(int _FIndex, int _LIndex)
+    public void Open(int _costIndex, int _rewardIndex)
     {
-        index = _FIndex;
-        reward = _LIndex;
+        index = _costIndex;
+        reward = _rewardIndex;
         
         if (null != textCash)
         {
-            textCash.text = MathUtil.GetMoney(XcSingleton<TableMgr>.Instance.etcTable.GetLong(_LIndex), false);
+            textCash.text = MathUtil.GetMoney(XcSingleton<TableMgr>.Instance.etcTable.GetLong(_rewardIndex), false);
         }
 
         if (null != textCost)
         {
-            textCost.text = MathUtil.GetlongGoldString(XcSingleton<TableMgr>.Instance.etcTable.GetLong(_FIndex));
+            textCost.text = MathUtil.GetlongGoldString(XcSingleton<TableMgr>.Instance.etcTable.GetLong(_costIndex));
         }
     }
 

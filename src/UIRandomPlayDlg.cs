@@ -36,12 +36,12 @@ public class UIRandomPlayDlg : MonoSingletonBase<UIRandomPlayDlg> {
 
         // Toggles the health-upgrade panel; the labels are refreshed only when it is about to be
         // shown, so they are current on every open.
-        bool b = !hpParent.activeSelf;
-        if (b) {
+        bool isOpen = !hpParent.activeSelf;
+        if (isOpen) {
             ResetRandoemLevel();
         }
 
-        hpParent.SetActive(b);
+        hpParent.SetActive(isOpen);
     }
 
 

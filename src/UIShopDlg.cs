@@ -127,19 +127,19 @@ public class UIShopDlg : MonoBehaviour {
 	
 	private void UIListItemEvent(UIListItem _listItem)
 	{	
-		UIInvenSlot temp = _listItem as UIInvenSlot;
-		if(null == temp) return;
+		UIInvenSlot invenSlot = _listItem as UIInvenSlot;
+		if(null == invenSlot) return;
 		// Empty slots are ignored and the current selection is kept.
-		if(!temp.invenData.isExist) return;
+		if(!invenSlot.invenData.isExist) return;
 		
 		if(null != m_selectSlot)
 			m_selectSlot.SetSelectActive(false);
 		
-		showStat.Open(temp.invenData);
+		showStat.Open(invenSlot.invenData);
 		
-		m_selectSlot = temp;
+		m_selectSlot = invenSlot;
 		
-		temp.SetSelectActive(true);
+		invenSlot.SetSelectActive(true);
 		
 		if(null != imgSelltype)
 		{

@@ -93,15 +93,15 @@ public class UIShowStat : MonoBehaviour {
 	}
 
     public void Open(ItemRecord _record) {
-        bool b = false;
+        bool isShowStat = false;
 
         // Equipment other than books shows the stat block; anything else shows the description
         // text instead.
         if(_record.type == eITEM_TYPE.equip && _record.subType != (int)eEQUIP.book) {
-            b = true;
+            isShowStat = true;
         }
         if (null != statParent) {
-            statParent.SetActive(b);
+            statParent.SetActive(isShowStat);
         }
 
         if (null != textAttack) {
@@ -116,18 +116,18 @@ public class UIShowStat : MonoBehaviour {
 
         if (null != textDest) {
             textDest.text = _record.getDest;
-            textDest.gameObject.SetActive(!b);
+            textDest.gameObject.SetActive(!isShowStat);
         }
     }
 
     public void Open(InvenData _invenData) {
-        bool b = false;
+        bool isShowStat = false;
 
         if (_invenData.getItemRecord.type == eITEM_TYPE.equip && _invenData.getItemRecord.subType != (int)eEQUIP.book) {
-            b = true;
+            isShowStat = true;
         }
         if (null != statParent) {
-            statParent.SetActive(b);
+            statParent.SetActive(isShowStat);
         }
 
         if (null != textAttack) {
@@ -142,7 +142,7 @@ public class UIShowStat : MonoBehaviour {
 
         if (null != textDest) {
             textDest.text = _invenData.getDest;
-            textDest.gameObject.SetActive(!b);
+            textDest.gameObject.SetActive(!isShowStat);
         }
     }
 

@@ -1,4 +1,4 @@
-// Job 6, the battle: a loss and a win from the lobby to the result and home, and the rules the turns rest on.
+// The battle: a loss and a win from the lobby to the result and home, and the rules the turns rest on.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

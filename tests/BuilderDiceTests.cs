@@ -1,4 +1,4 @@
-// Jobs 12 (the builder plots) and 13 (the dice game), played through the example's scenes, and the rules they rest on.
+// The builder plots and the dice game, played through the example's scenes, and the rules they rest on.
 using System;
 using UnityEngine;
 using UnityEngine.UI;

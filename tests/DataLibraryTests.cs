@@ -1,4 +1,4 @@
-// Jobs 15-17: save and load, the tables, and the library parts other code calls.
+// Save and load, the tables, and the library parts other code calls.
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;

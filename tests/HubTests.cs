@@ -1,5 +1,5 @@
-// Jobs 1-5 and 14 of the design (intro, main hub, header and wallet, stat points, battle lobby, character
-// select), played through the example's scenes, plus the rules they rest on.
+// The intro, main hub, header and wallet, stat points, battle lobby and character select, played through the
+// example's scenes, plus the rules they rest on.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Analytics;

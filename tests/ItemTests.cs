@@ -1,5 +1,5 @@
-// Jobs 7-11 of the design (equipment, strengthening, shop, top-up dialog, inventory panel and slots), played
-// through the example's scenes, plus the rules they rest on: InvenManagement, prices, the grades at +1 and +12.
+// Equipment, strengthening, the shop, the top-up dialog and the inventory panel and slots, played through
+// the example's scenes, plus the rules they rest on: InvenManagement, prices, the grades at +1 and +12.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Advertisements;

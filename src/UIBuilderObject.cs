@@ -69,7 +69,7 @@ public class UIBuilderObject : MonoBehaviour {
         {
             if (eBUILDER_TYPE.wood == builderData.type)
             {
-                // Collecting a wood or stone plot grants one wood or stone item, clears the plot,
+                // Collecting a wood or stone plot grants one item of its kind, clears the plot,
                 // saves, and returns before the build popup can open.
                 open = false;
                 XcSingleton<GameInfoMgr>.Instance.invenData.AddItem( eRESOURCE_ITEM.RESOURCE_ITEM_WOOD, 1);
